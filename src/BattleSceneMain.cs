@@ -119,6 +119,12 @@ public class BattleSceneMain : MonoBehaviour
 
     }
 
+    // debug viewer: plays the battle set up by SetDebug (debugMode), which needs no map units
+    public int PlayBattleAnime(int scenemode)
+    {
+        return PlayBattleAnime(scenemode, null, null, null, battleSceneInfo);
+    }
+
     public int PlayBattleAnime(int scenemode, UnitCTRL attackUnit, UnitCTRL targetUnit, GameCommon.MapInfo mapInfo, GameCommon.BattleSceneInfo sceneInfo)
     {
         int i, j, c;
@@ -154,7 +160,7 @@ public class BattleSceneMain : MonoBehaviour
                     scenemode = (int)SCENEMODE_NAME.SCENEMODE_BEFORE_BATTLE_SELECT;
                     m_BattleCntrol.SetData(unitManager, battleSceneInfo);
                     m_BattleCntrol.CalcBattleTime(unitManager);
-                    if ((StWork.systemSaveData.config_BattleSkip != 0) || (_sysCTRL.Get_Button(0, (int)SystemCTRL.ActionCode.KEY_B) != 0))
+                    if ((StWork.systemSaveData.config_BattleSkip != 0) || (_sysCTRL.Get_Button(0, (int)_SystemCTRL.ActionCode.KEY_B) != 0))
                     {
                         m_MainCtrl.ShortBattleMode = 1;
                         scenemode = (int)SCENEMODE_NAME.SCENEMODE_DAMAGE_BATTLE_SET;
@@ -2660,8 +2666,8 @@ public class BattleSceneMain : MonoBehaviour
                 CallSortingOrder();
 
 
-                if (_sysCTRL.Get_Button(0, (int)SystemCTRL.ActionCode.KEY_A) != 0 ||
-                    _sysCTRL.Get_Button(0, (int)SystemCTRL.ActionCode.KEY_B) != 0)
+                if (_sysCTRL.Get_Button(0, (int)_SystemCTRL.ActionCode.KEY_A) != 0 ||
+                    _sysCTRL.Get_Button(0, (int)_SystemCTRL.ActionCode.KEY_B) != 0)
                 {
                     m_MainCtrl.ShortBattleMode = 1;
                     scenemode = (int)SCENEMODE_NAME.SCENEMODE_NOMAL_BATTLE_END;
@@ -2689,8 +2695,8 @@ public class BattleSceneMain : MonoBehaviour
                 break;
 
             case (int)SCENEMODE_NAME.SCENEMODE_NOMAL_BATTLE_WAIT1:
-                if (_sysCTRL.Get_Button(0, (int)SystemCTRL.ActionCode.KEY_A) != 0 ||
-                    _sysCTRL.Get_Button(0, (int)SystemCTRL.ActionCode.KEY_B) != 0)
+                if (_sysCTRL.Get_Button(0, (int)_SystemCTRL.ActionCode.KEY_A) != 0 ||
+                    _sysCTRL.Get_Button(0, (int)_SystemCTRL.ActionCode.KEY_B) != 0)
                 {
                     m_MainCtrl.ShortBattleMode = 1;
                     scenemode = (int)SCENEMODE_NAME.SCENEMODE_NOMAL_BATTLE_END;

@@ -6,6 +6,13 @@ using GameCommon;
 [System.Serializable]
 public class UnitCTRL {
 
+	// values of unitWork fields as the debug and title code name them
+	public enum EQUIP_ITEM_SLOT { SLOT_0, SLOT_1, SLOT_2 }	// itemEquip[]
+	public enum MoveState { START = 0 }	// moveState: 0 not yet moved
+	public enum StateFlag { ALIVE = GameData._UNITSTATE_ONMAP }	// GetState()
+	public enum UnitCategory { CONTRACTOR = GameData._TYPE_COMMANDER, MERCENARY = GameData._TYPE_MERCENARY }
+	public enum UnitFaction { FRIEND = GameData._PLAYER_USER, ENEMY = GameData._PLAYER_ENEMY, OTHER = GameData._PLAYER_ENEMYNPC }
+
 	public UnitManager unitManager;
 	public UnitWork unitWork;
 	public GameObject unitObject;

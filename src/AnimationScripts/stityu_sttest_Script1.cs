@@ -6,7 +6,7 @@ using UnityEngine.UI;
 using _tm = UnityEngine.Transform;
 using _go = UnityEngine.GameObject;
 
-public class MelroroDebugDisp : MonoBehaviour
+public partial class MelroroDebugDisp : MonoBehaviour
 {
 	//------------------------------------------
 	//立ち絵用配置データ

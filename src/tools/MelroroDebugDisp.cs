@@ -1412,7 +1412,7 @@ public partial class MelroroDebugDisp : MonoBehaviour
 
                 strBuffer += "Get_Button = ";
 				for(int num = 0 ; num < 32; ++num ) {
-					strBuffer += " " + PadInputCTRL.Get_Button(0, (ENUM_BUTTON_TYPE)num);
+					strBuffer += " " + PadInputCTRL.Get_Button(0, (int)(ENUM_BUTTON_TYPE)num);
 				}
 				strBuffer += "\n";
 
@@ -1420,14 +1420,14 @@ public partial class MelroroDebugDisp : MonoBehaviour
 				strBuffer += "Get_AnalogLStick = " + PadInputCTRL.Get_AnalogLStick(0) + "\n";
 				strBuffer += "Get_AnalogRStick = " + PadInputCTRL.Get_AnalogRStick(0) + "\n";
 				strBuffer += "Get_AnalogKeyStick = " + PadInputCTRL.Get_AnalogKeyStick(0) + "\n";
-				strBuffer += "Get_ButtonCount BUTTON_ANALOG_UP = " + PadInputCTRL.Get_Button(0, (ENUM_BUTTON_TYPE)ENUM_BUTTON_TYPE.BUTTON_ANALOG_UP) + "\n";
-				strBuffer += "Get_ButtonCount BUTTON_ANALOG_DOWN = " + PadInputCTRL.Get_Button(0, (ENUM_BUTTON_TYPE)ENUM_BUTTON_TYPE.BUTTON_ANALOG_DOWN) + "\n";
-				strBuffer += "Get_ButtonCount BUTTON_ANALOG_LEFT = " + PadInputCTRL.Get_Button(0, (ENUM_BUTTON_TYPE)ENUM_BUTTON_TYPE.BUTTON_ANALOG_LEFT) + "\n";
-				strBuffer += "Get_ButtonCount BUTTON_ANALOG_RIGHT = " + PadInputCTRL.Get_Button(0, (ENUM_BUTTON_TYPE)ENUM_BUTTON_TYPE.BUTTON_ANALOG_RIGHT) + "\n";
-				strBuffer += "Get_ButtonCount BUTTON_KEY_UP = " + PadInputCTRL.Get_Button(0, (ENUM_BUTTON_TYPE)ENUM_BUTTON_TYPE.BUTTON_KEY_UP) + "\n";
-				strBuffer += "Get_ButtonCount BUTTON_KEY_DOWN = " + PadInputCTRL.Get_Button(0, (ENUM_BUTTON_TYPE)ENUM_BUTTON_TYPE.BUTTON_KEY_DOWN) + "\n";
-				strBuffer += "Get_ButtonCount BUTTON_KEY_LEFT = " + PadInputCTRL.Get_Button(0, (ENUM_BUTTON_TYPE)ENUM_BUTTON_TYPE.BUTTON_KEY_LEFT) + "\n";
-				strBuffer += "Get_ButtonCount BUTTON_KEY_RIGHT = " + PadInputCTRL.Get_Button(0, (ENUM_BUTTON_TYPE)ENUM_BUTTON_TYPE.BUTTON_KEY_RIGHT) + "\n";
+				strBuffer += "Get_ButtonCount BUTTON_ANALOG_UP = " + PadInputCTRL.Get_Button(0, (int)ENUM_BUTTON_TYPE.BUTTON_ANALOG_UP) + "\n";
+				strBuffer += "Get_ButtonCount BUTTON_ANALOG_DOWN = " + PadInputCTRL.Get_Button(0, (int)ENUM_BUTTON_TYPE.BUTTON_ANALOG_DOWN) + "\n";
+				strBuffer += "Get_ButtonCount BUTTON_ANALOG_LEFT = " + PadInputCTRL.Get_Button(0, (int)ENUM_BUTTON_TYPE.BUTTON_ANALOG_LEFT) + "\n";
+				strBuffer += "Get_ButtonCount BUTTON_ANALOG_RIGHT = " + PadInputCTRL.Get_Button(0, (int)ENUM_BUTTON_TYPE.BUTTON_ANALOG_RIGHT) + "\n";
+				strBuffer += "Get_ButtonCount BUTTON_KEY_UP = " + PadInputCTRL.Get_Button(0, (int)ENUM_BUTTON_TYPE.BUTTON_KEY_UP) + "\n";
+				strBuffer += "Get_ButtonCount BUTTON_KEY_DOWN = " + PadInputCTRL.Get_Button(0, (int)ENUM_BUTTON_TYPE.BUTTON_KEY_DOWN) + "\n";
+				strBuffer += "Get_ButtonCount BUTTON_KEY_LEFT = " + PadInputCTRL.Get_Button(0, (int)ENUM_BUTTON_TYPE.BUTTON_KEY_LEFT) + "\n";
+				strBuffer += "Get_ButtonCount BUTTON_KEY_RIGHT = " + PadInputCTRL.Get_Button(0, (int)ENUM_BUTTON_TYPE.BUTTON_KEY_RIGHT) + "\n";
 				strBuffer += "\n";
 
                 break;
@@ -1473,7 +1473,7 @@ public partial class MelroroDebugDisp : MonoBehaviour
                 for (int nIndex = 0; nIndex < (int)ENUM_CONTENTS.ENUM_CONTENTS_MAX; ++nIndex)
                 {
                     strBuffer += "追加コンテンツ No." + nIndex;
-                    if (AddContentCheckScript.Get_ContentFlag((ENUM_CONTENTS)nIndex) == 0)
+                    if (AddContentCheckScript.Get_ContentFlag((int)(ENUM_CONTENTS)nIndex) == 0)
                     {
                         strBuffer += " 無い";
                     }

@@ -6,6 +6,7 @@ internal static class StData
 	public static string APP_VERSION_NUMBER = "Ver.1.03";
 	public static int APP_LOCATION = 1;
 	public static int APP_REGION = 0;
+	public const int LEVEL_MAX = GameCommon.GameData._LEVEL_MAX;
 	public static EventMessageList eventMessageList;
 	public static GameCommon.InfomationMessageData[] infomationMessageData;
 	public static GameCommon.GameSystemWordData[] gameSystemWordData;

@@ -875,7 +875,7 @@ public partial class WindowManager : MonoBehaviour
             battleInfomationCTRL.ChangeText(l, unit.GetP_Attack(1).ToString());
             battleInfomationCTRL.ChangeText(l + 1, unit.GetP_Defense(1).ToString());
 
-            if (StWork.selectLanguage == GameCommon.LANGUAGE_ENGLISH)//キャラネーム全角のため英語の場合は80%で収める
+            if (StWork.selectLanguage == StDefines.LANGUAGE_ENGLISH)//キャラネーム全角のため英語の場合は80%で収める
             {
                 battleInfomationCTRL.ChangeText(l + 3, "<size=80%>" + unit.GetCharactorName() + "</size>");
             }
@@ -910,7 +910,7 @@ public partial class WindowManager : MonoBehaviour
     public void SetMiniMessageSelect2(int select, int number)
     {
         //---
-        if (StWork.selectLanguage == GameCommon.LANGUAGE_ENGLISH)//引継ぎ確認文を半角にしているため文字間調整
+        if (StWork.selectLanguage == StDefines.LANGUAGE_ENGLISH)//引継ぎ確認文を半角にしているため文字間調整
         {
             //---
             miniSelectCTRL.ChangeText(0, "<size=80%><cspace=2em>" + StData.infomationMessageData[number].messageText[StWork.selectLanguage, 0] + "</size></cspace>");

@@ -100,7 +100,7 @@ public class WindowPartsCTRL : MonoBehaviour
 
 		windowPartsOBJ = Instantiate( sspMasterOBJ );
 		windowPartsSSP = windowPartsOBJ.GetComponent< SpriteStudioCTRL >();
-		windowPartsSSP.Initialize( fileDir + animeName, animeList, animeList.Length, 0 );
+		windowPartsSSP.Initialize( fileDir + animeName, animeList, animeList.Length, 1 );
 		windowPartsOBJ.transform.SetParent(spriteScreenOBJ.transform, false );
 		windowPartsOBJ.transform.localPosition = new Vector3( 0, 0, zpos );
 		windowPartsOBJ.name = windowPartsSSP.SSP_GetName() + "_Root";

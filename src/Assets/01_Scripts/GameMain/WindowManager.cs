@@ -40,7 +40,7 @@ public partial class WindowManager : MonoBehaviour {
 		SetCursolSelect (0, 13);
 	}
 
-	public void SetScenarioMessageWindow (int mode, int data, UnitCTRL unitctrl, int category, int scenarioNumber, int playNumber)
+	public void SetScenarioMessageWindow (int mode, int data, UnitCTRL unitctrl = null, int category = 0, int scenarioNumber = 0, int playNumber = 0)
 	{
 		int		i;
 		int		seekIndex;

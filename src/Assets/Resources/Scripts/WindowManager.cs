@@ -165,7 +165,7 @@ public partial class WindowManager : MonoBehaviour { public void DestroyMenu(int
 		UISelect_page[index] = nowpage;
 		UISelect_cursolPos[index] = nowcursol;
 	}
-	public void InitCursolSelect(int index, int mode, int totalcount, int nowcursol, int nowpage, int pagesize, int pagemax, int xcount, int ycount, int xmove, int ymove, int buttonflag, List<int> listdata, int unitindex, int cursoloffset)
+	public void InitCursolSelect(int index, int mode, int totalcount, int nowcursol, int nowpage, int pagesize, int pagemax, int xcount, int ycount, int xmove, int ymove, int buttonflag, List<int> listdata = null, int unitindex = -1, int cursoloffset = 0)
 	{
 		UISelect_page[index] = nowpage;
 		UISelect_pageMax[index] = pagemax;

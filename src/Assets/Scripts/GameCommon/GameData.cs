@@ -501,6 +501,20 @@ namespace GameCommon {
 			"044",
 		};
 		
+		// battle-scene actions as indexes of the same table (SSP_UnitAnime_NameList)
+		public enum SSP_UNIT_ANIME_ACTION {
+			SSP_UNIT_ANIME_IDLE = (int)SSP_UnitAnime.IDLE,
+			SSP_UNIT_ANIME_IDLE2 = (int)SSP_UnitAnime.BTL_IDLE,
+			SSP_UNIT_ANIME_MOVE = (int)SSP_UnitAnime.BTL_FOWARD,
+			SSP_UNIT_ANIME_ATTACK0 = (int)SSP_UnitAnime.BTL_ATTACK1,
+			SSP_UNIT_ANIME_ATTACK0_IDLE = (int)SSP_UnitAnime.BTL_STANDBY1,
+			SSP_UNIT_ANIME_ATTACK1 = (int)SSP_UnitAnime.BTL_ATTACK2,
+			SSP_UNIT_ANIME_ATTACK1_IDLE = (int)SSP_UnitAnime.BTL_STANDBY2,
+		};
+		public enum PlayerType { PLAYERTYPE_PLAYER = _PLAYER_USER, PLAYERTYPE_NPC_LEFT = _PLAYER_FRIENDNPC };
+		public enum UnitDataCategory { UDATA_CATEGORY_PLAYER = _TYPE_COMMANDER };
+		public static class LOADTYPE { public const int NO_BUSY = 0; }		// AssetBundlesCTRL.GetLoadFlag: 0 = idle
+
 		public static string[]			savedataFileName = new string[]{
 			"LRSYSTEM",
 			"LRSYSTEM",

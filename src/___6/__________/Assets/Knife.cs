@@ -1,4 +1,4 @@
-using BattleSceneMain;
+using static BattleSceneMain;
 using UnityEngine;
 
 [System.Serializable]

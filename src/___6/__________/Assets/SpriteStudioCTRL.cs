@@ -490,6 +490,12 @@ public class SpriteStudioCTRL : MonoBehaviour
 		FlagActive = true;
 	}
 
+	// an effect prefab: no animation table, it plays its own default animation
+	public void Initialize(GameObject sspobj)
+	{
+		Initialize(sspobj, null, 0);
+	}
+
 	public void Initialize(GameObject sspobj, string[] animenamelist, int animecount, int animeNameType = 0)
 	{
 		Initialize(sspobj, animenamelist, animecount, null, animeNameType);

@@ -1,0 +1,52 @@
+using System;
+using System.IO;
+using UnityEngine;
+
+/// The scene that Unity would load: the objects the game finds by name, with their components,
+/// and GameMain with its inspector links. The player and the tests start the game through it.
+public static class GameScene
+{
+	static readonly string[] Cameras = { "Main Camera", "BattleCameraLeft", "BattleCameraRight", "BattleCameraMain", "MapUICamera" };
+
+	/// Reads the Input Manager settings (InputManager.txt beside the program) into the engine's input.
+	public static void LoadInputSettings(string path = null)
+	{
+		path = path ?? Path.Combine(AppContext.BaseDirectory, "InputManager.txt");
+		foreach (string raw in File.ReadAllLines(path))
+		{
+			string line = raw.Trim();
+			if (line.Length == 0 || line.StartsWith("#")) continue;
+			string[] w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+			if (w[0] == "pad") EngineHost.JoystickName = line.Substring(4).Trim();
+			else if (w[0] == "button") EngineHost.MapButton(w[1], w[2]);
+			else if (w[0] == "axis") EngineHost.MapAxis(w[1], w[2], w[3]);
+		}
+	}
+
+	/// Builds the scene and adds GameMain (its Start runs on the first frame).
+	public static GameMain Build()
+	{
+		EngineHost.Reset();
+		LoadInputSettings();
+		if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("USERPROFILE")))
+			Environment.SetEnvironmentVariable("USERPROFILE", Path.GetFullPath("save"));
+		EngineHost.CreateSceneObject("_SystemCTRL").AddComponent<_SystemCTRL>();
+		GameObject ps4 = EngineHost.CreateSceneObject("PS4");
+		ps4.AddComponent<PS4_NetworkSub>();
+		ps4.AddComponent<PS4_Trophy>();
+		EngineHost.CreateSceneObject("AddContentCheck").AddComponent<AddContentCheck>();
+		EngineHost.CreateSceneObject("GameSound").AddComponent<SoundPlayerCTRL>();
+		EngineHost.CreateSceneObject("AssetBundlesCTRL").AddComponent<AssetBundlesCTRL>();
+		EngineHost.CreateSceneObject("Transition").AddComponent<TransitionCTRL>();
+		EngineHost.CreateSceneObject("TextMeshProMes").AddComponent<TMPro.TextMeshPro>();
+		EngineHost.CreateSceneObject("TextMeshProVer").AddComponent<TMPro.TextMeshPro>();
+		EngineHost.CreateSceneObject("BravirexLog");
+		EngineHost.CreateSceneObject("MelroroLog");
+		foreach (string name in Cameras) EngineHost.CreateSceneObject(name).AddComponent<Camera>();
+		GameMain game = new GameObject("GameMain").AddComponent<GameMain>();
+		game.unitManager = EngineHost.CreateSceneObject("UnitManager").AddComponent<UnitManager>();
+		game.windowManager = EngineHost.CreateSceneObject("WindowManager").AddComponent<WindowManager>();
+		game.effectManager = EngineHost.CreateSceneObject("EffectManager").AddComponent<EffectManager>();
+		return game;
+	}
+}

@@ -1,0 +1,44 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+
+/// Starts the game as Unity would and drives it from a key script (a file, or standard input):
+/// one step a line: key words pressed together for one frame, `wait N` frames, `screen` to print what is shown.
+public static class Program
+{
+	public static int Main(string[] args)
+	{
+		TextReader script = args.Length > 0 ? new StreamReader(args[0]) : Console.In;
+		GameScene.Build();
+		EngineHost.Step();
+		string line;
+		while (!EngineHost.QuitRequested && (line = script.ReadLine()) != null)
+		{
+			string[] words = line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+			if (words.Length == 0 || words[0].StartsWith("#")) continue;
+			if (words[0] == "screen") PrintScreen();
+			else if (words[0] == "wait") Frames(words.Length > 1 ? int.Parse(words[1]) : 1, null);
+			else Frames(1, words);
+		}
+		PrintScreen();
+		Console.WriteLine(EngineHost.QuitRequested ? "[quit]" : "[end of script]");
+		return 0;
+	}
+
+	/// Runs n frames with the keys held, then one frame with them released.
+	static void Frames(int n, IEnumerable<string> keys)
+	{
+		EngineHost.SetHeldKeys(keys ?? Array.Empty<string>());
+		for (int i = 0; i < n && !EngineHost.QuitRequested; i++) EngineHost.Step();
+		if (keys == null || EngineHost.QuitRequested) return;
+		EngineHost.SetHeldKeys(Array.Empty<string>());
+		EngineHost.Step();
+	}
+
+	static void PrintScreen()
+	{
+		Console.WriteLine("---- screen (frame " + EngineHost.FrameCount + ") ----");
+		foreach (string s in EngineHost.ScreenLines()) Console.WriteLine(s);
+	}
+}

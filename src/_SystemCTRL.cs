@@ -1,0 +1,123 @@
+using System;
+using UnityEngine;
+using GameCommon;
+
+/// <summary>
+/// システム制御 (scene object "_SystemCTRL"): pad input over PadInputCTRL, and the system / game backup data
+/// over BackUpDataFunction. The int slot picks the file in GameData.savedataFileName (0 = system,
+/// 2/6 = quick save L1/L2, 10+n / 30+n = save slot n of L1/L2).
+/// </summary>
+public class _SystemCTRL : MonoBehaviour
+{
+	// PadInputCTRL button numbers, by the symbols that the debug menu notes beside them (〇 confirm, × back)
+	public int BTN_FACE_LEFT = PadInputCTRL.BUTTON_RKEY_L;	// □
+	public int BTN_FACE_RIGHT = PadInputCTRL.BUTTON_RKEY_D;	// ×
+	public int BTN_FACE_DOWN = PadInputCTRL.BUTTON_RKEY_R;	// 〇
+	public int BTN_FACE_UP = PadInputCTRL.BUTTON_RKEY_U;	// △
+	public int BTN_L1 = PadInputCTRL.BUTTON_L1;
+	public int BTN_L2 = PadInputCTRL.BUTTON_L2;
+
+	/// <summary>決定 / キャンセル</summary>
+	public enum ActionCode
+	{
+		KEY_B = PadInputCTRL.BUTTON_RKEY_D,	// × cancel
+		KEY_A = PadInputCTRL.BUTTON_RKEY_R,	// 〇 confirm
+	}
+
+	private BackUpDataFunction backupData;
+	private SystemBackupData systemSaveData;
+	private GameBackupData gameBackupData;
+	private GameBackupData gameBackupDataTmp;
+
+	//---- input
+	public void Init_Joystick(int usedStickCount) { PadInputCTRL.Init_Joystick(usedStickCount); }
+	public void Call_JoystickUpdate(int flag) { PadInputCTRL.Call_JoystickUpdate(flag); }
+	public int Get_Button(int padNumber, int buttonNumber) { return PadInputCTRL.Get_Button(padNumber, buttonNumber); }
+	public int Get_DigitalStick(int padNumber) { return PadInputCTRL.Get_DigitalStick(padNumber); }
+	public Vector3 Get_AnalogRStick(int padNumber) { return PadInputCTRL.Get_AnalogRStick(padNumber); }
+
+	//---- backup data
+	/// <summary>Opens the save folder and makes the first system data (all headers, default volumes).</summary>
+	public void Init_SystemBackupData()
+	{
+		backupData = new BackUpDataFunction();
+		backupData.Initialization();
+		systemSaveData = new SystemBackupData();
+		systemSaveData.flag = backupData.GetSystemData().flag;
+		for (int i = 0; i < systemSaveData.L1_Continue.Length; i++) systemSaveData.L1_Continue[i] = new GameBackupHeadder();
+		for (int i = 0; i < systemSaveData.L2_Continue.Length; i++) systemSaveData.L2_Continue[i] = new GameBackupHeadder();
+		for (int i = 0; i < systemSaveData.L1_Headder.Length; i++) systemSaveData.L1_Headder[i] = new GameBackupHeadder();
+		for (int i = 0; i < systemSaveData.L2_Headder.Length; i++) systemSaveData.L2_Headder[i] = new GameBackupHeadder();
+		systemSaveData.config_SEVolume = systemSaveData.config_BGMVolume = systemSaveData.config_VoiceVolume = 3;
+		gameBackupData = new GameBackupData();
+		gameBackupData.flag = systemSaveData.flag;
+	}
+
+	/// <summary>Hands the system data over to BackUpDataFunction (the next save writes it).</summary>
+	public void Registration_SystemBackupData() { backupData.Input_SystemData(systemSaveData); }
+
+	/// <summary>Hands the live unit works and game system work over (the next save writes them).</summary>
+	public void Registration_GameBackupData(UnitWork[] unitWork, GameSystemWork gameSystemWork)
+	{
+		gameBackupData.unitWork = unitWork;
+		gameBackupData.gameSystem = gameSystemWork;
+		backupData.Input_GameData(gameBackupData);
+	}
+
+	/// <summary>Takes the loaded system data out of BackUpDataFunction.</summary>
+	public void TakeOutSystemData() { backupData.Output_SystemData(ref systemSaveData); }
+
+	public SystemBackupData Get_SystemSaveData() { return systemSaveData; }
+	public GameBackupData Get_GameBackupDataTmp() { return gameBackupDataTmp; }
+
+	/// <summary>2 when the slot holds valid data, else 0.</summary>
+	public int Check_SystemBackupData(int slot) { return backupData.Check_System(GameData.savedataFileName[slot]); }
+	public int Check_GameBackupData(int slot) { return backupData.Check_Game(GameData.savedataFileName[slot]); }
+
+	public void Save_SystemBackupData()
+	{
+		Run(true, () => { Registration_SystemBackupData(); backupData.Save_SystemData(GameData.savedataFileName[GameData._BACKUP_SYSTEM_DATA]); });
+	}
+
+	public void Save_GameBackupData(int slot, UnitWork[] unitWork, GameSystemWork gameSystemWork)
+	{
+		Run(true, () => { Registration_GameBackupData(unitWork, gameSystemWork); backupData.Save_GameData(GameData.savedataFileName[slot]); });
+	}
+
+	public void Load_SystemBackupData() { Run(false, () => backupData.Load_SystemData(GameData.savedataFileName[GameData._BACKUP_SYSTEM_DATA])); }
+
+	/// <summary>Loads the slot into a copy (Get_GameBackupDataTmp) that the caller restores from.</summary>
+	public GameBackupData Load_GameBackupData(int slot)
+	{
+		Run(false, () => { backupData.Load_GameData(GameData.savedataFileName[slot]); backupData.Output_GameData(ref gameBackupDataTmp); });
+		return gameBackupDataTmp;
+	}
+
+	public bool IsLoading() { return backupData.IsLoading(); }
+	public void Updata_BackupData() { backupData.Updata(); }
+	public bool CheckBackupDataSaveError() { return backupData.IsSave_Err(); }
+	public bool CheckBackupDataLoadError() { return backupData.IsLoad_Err(); }
+
+	// A save or load runs at once on PC; a failure (no file, broken file, no disk) sets the error state 3.
+	private void Run(bool save, Action action)
+	{
+		int result = 0;
+		try { action(); }
+		catch (Exception e) { Debug.Log("_SystemCTRL backup error: " + e.Message); result = 3; }
+		if (save) BackUpDataFunction.m_nSaveRunFlag = result; else BackUpDataFunction.m_nLoadRunFlag = result;
+	}
+
+	//---- sprites
+	/// <summary>A sprite of a sheet (sprite mode Multiple): "name_N" lives in the texture "name".</summary>
+	public Sprite Load_MultipleSprite(string path, string name)
+	{
+		foreach (Sprite sprite in Resources.LoadAll<Sprite>(path + name.Substring(0, name.LastIndexOf('_'))))
+		{
+			if (sprite.name == name) return sprite;
+		}
+		return null;
+	}
+
+	/// <summary>The sprite's name without its number, to load a sibling sprite by number.</summary>
+	public string Make_MultipleSpriteName(Sprite sprite) { return sprite.name.TrimEnd('0', '1', '2', '3', '4', '5', '6', '7', '8', '9'); }
+}
