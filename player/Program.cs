@@ -4,12 +4,19 @@ using System.IO;
 using UnityEngine;
 
 /// Starts the game as Unity would and drives it from a key script (a file, or standard input):
-/// one step a line: key words pressed together for one frame, `wait N` frames, `screen` to print what is shown.
+/// `--boot N` first sets StDebug.bootOption (-1 debug boot selector, 1/2 a campaign's intermission, 100 trial).
+/// One step a line: key words pressed together for one frame, `wait N` frames, `screen` to print what is shown.
 public static class Program
 {
 	public static int Main(string[] args)
 	{
-		TextReader script = args.Length > 0 ? new StreamReader(args[0]) : Console.In;
+		int a = 0;
+		if (args.Length > 1 && args[0] == "--boot")
+		{
+			StDebug.bootOption = int.Parse(args[1]);	// as the developers set it in the editor
+			a = 2;
+		}
+		TextReader script = args.Length > a ? new StreamReader(args[a]) : Console.In;
 		GameScene.Build();
 		EngineHost.Step();
 		string line;
