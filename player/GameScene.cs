@@ -44,9 +44,10 @@ public static class GameScene
 		EngineHost.CreateSceneObject("MelroroLog");
 		foreach (string name in Cameras) EngineHost.CreateSceneObject(name).AddComponent<Camera>();
 		GameMain game = new GameObject("GameMain").AddComponent<GameMain>();
-		game.unitManager = EngineHost.CreateSceneObject("UnitManager").AddComponent<UnitManager>();
-		game.windowManager = EngineHost.CreateSceneObject("WindowManager").AddComponent<WindowManager>();
-		game.effectManager = EngineHost.CreateSceneObject("EffectManager").AddComponent<EffectManager>();
+		// the managers' inspector links are filled by the game at run time
+		game.unitManager = new GameObject("UnitManager").AddComponent<UnitManager>();
+		game.windowManager = new GameObject("WindowManager").AddComponent<WindowManager>();
+		game.effectManager = new GameObject("EffectManager").AddComponent<EffectManager>();
 		return game;
 	}
 }

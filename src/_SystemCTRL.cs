@@ -30,8 +30,16 @@ public class _SystemCTRL : MonoBehaviour
 	private GameBackupData gameBackupDataTmp;
 
 	//---- input
-	public void Init_Joystick(int usedStickCount) { PadInputCTRL.Init_Joystick(usedStickCount); }
-	public void Call_JoystickUpdate(int flag) { PadInputCTRL.Call_JoystickUpdate(flag); }
+	public void Init_Joystick(int usedStickCount)
+	{
+		PadInputCTRL.Init_Joystick(usedStickCount);
+		StInput.InitKeyRepaet(PadInputCTRL.joystickCount, StInput.keyRepeatIntervalA, StInput.keyRepeatIntervalB);
+	}
+	public void Call_JoystickUpdate(int flag)
+	{
+		PadInputCTRL.Call_JoystickUpdate(flag);
+		StInput.UpdateKeyRepaet(Time.deltaTime);
+	}
 	public int Get_Button(int padNumber, int buttonNumber) { return PadInputCTRL.Get_Button(padNumber, buttonNumber); }
 	public int Get_DigitalStick(int padNumber) { return PadInputCTRL.Get_DigitalStick(padNumber); }
 	public Vector3 Get_AnalogRStick(int padNumber) { return PadInputCTRL.Get_AnalogRStick(padNumber); }

@@ -202,6 +202,16 @@ namespace UnityEngine
 			return t == typeof(GameObject) ? child : (object)child.GetComponent(ct);
 		}
 
+		// a prefab can't link into the scene: a link to a game component that another root object holds stays null
+		static bool HeldInScene(Component owner, Type t)
+		{
+			if (t.Assembly == typeof(Object).Assembly || !typeof(Component).IsAssignableFrom(t)) return false;
+			var root = owner.transform; while (root.parent != null) root = root.parent;
+			foreach (var o in objects)
+				if (!o.destroyed && !o.isAsset && o.transform.parent == null && o.transform != root && FindInChildren(o, t, true) != null) return true;
+			return false;
+		}
+
 		static void FillLinks(Component c)
 		{
 			if (linkDepth > 3) return;
@@ -211,7 +221,7 @@ namespace UnityEngine
 				foreach (var f in SerializedFields(c.GetType()))
 				{
 					var ft = f.FieldType; var v = f.GetValue(c);
-					if (IsLink(ft)) { if (v == null || (v is Object o && !o)) f.SetValue(c, MakeLink(c, ft, f.Name)); }
+					if (IsLink(ft)) { if ((v == null || (v is Object o && !o)) && !HeldInScene(c, ft)) f.SetValue(c, MakeLink(c, ft, f.Name)); }
 					else if (ft.IsArray && IsLink(ft.GetElementType()))
 					{
 						var arr = (Array)v;
