@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 
@@ -21,6 +22,16 @@ public static class GameScene
 			else if (w[0] == "button") EngineHost.MapButton(w[1], w[2]);
 			else if (w[0] == "axis") EngineHost.MapAxis(w[1], w[2], w[3]);
 		}
+	}
+
+	/// Runs n frames with the keys held; a key press (keys given) is then released for one frame.
+	public static void Frames(int n, IEnumerable<string> keys = null)
+	{
+		EngineHost.SetHeldKeys(keys ?? Array.Empty<string>());
+		for (int i = 0; i < n && !EngineHost.QuitRequested; i++) EngineHost.Step();
+		if (keys == null || EngineHost.QuitRequested) return;
+		EngineHost.SetHeldKeys(Array.Empty<string>());
+		EngineHost.Step();
 	}
 
 	/// Builds the scene and adds GameMain (its Start runs on the first frame).

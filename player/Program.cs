@@ -25,22 +25,12 @@ public static class Program
 			string[] words = line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
 			if (words.Length == 0 || words[0].StartsWith("#")) continue;
 			if (words[0] == "screen") PrintScreen();
-			else if (words[0] == "wait") Frames(words.Length > 1 ? int.Parse(words[1]) : 1, null);
-			else Frames(1, words);
+			else if (words[0] == "wait") GameScene.Frames(words.Length > 1 ? int.Parse(words[1]) : 1, null);
+			else GameScene.Frames(1, words);
 		}
 		PrintScreen();
 		Console.WriteLine(EngineHost.QuitRequested ? "[quit]" : "[end of script]");
 		return 0;
-	}
-
-	/// Runs n frames with the keys held, then one frame with them released.
-	static void Frames(int n, IEnumerable<string> keys)
-	{
-		EngineHost.SetHeldKeys(keys ?? Array.Empty<string>());
-		for (int i = 0; i < n && !EngineHost.QuitRequested; i++) EngineHost.Step();
-		if (keys == null || EngineHost.QuitRequested) return;
-		EngineHost.SetHeldKeys(Array.Empty<string>());
-		EngineHost.Step();
 	}
 
 	static void PrintScreen()
