@@ -265,7 +265,7 @@ namespace UnityEngine
 					if (v == null) { v = ft.GetConstructor(Fields & ~BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null) != null ? Activator.CreateInstance(ft, true) : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(ft); f.SetValue(o, v); }
 					FillSerializable(v, depth + 1);
 				}
-				else if (v == null && ft.IsArray && IsSerializableClass(ft.GetElementType())) f.SetValue(o, Array.CreateInstance(ft.GetElementType(), 0));
+				else if (v == null && ft.IsSZArray && IsSerializableClass(ft.GetElementType())) f.SetValue(o, Array.CreateInstance(ft.GetElementType(), 0));
 				else if (v == null && IsList(ft) && IsSerializableClass(ft.GetGenericArguments()[0])) f.SetValue(o, Activator.CreateInstance(ft));
 			}
 		}
