@@ -39,6 +39,9 @@ public static class GameScene
 	{
 		EngineHost.Reset();
 		LoadInputSettings();
+		// prefab arrays whose length the code implies (indices up to a constant, never assigned by the code)
+		EngineHost.SetLinkArrayLength(typeof(MapViewCTRL), "mapEffectOBJ", 32);
+		EngineHost.SetLinkArrayLength(typeof(MapViewCTRL), "mapItemOBJ", 4);
 		if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("USERPROFILE")))
 			Environment.SetEnvironmentVariable("USERPROFILE", Path.GetFullPath("save"));
 		EngineHost.CreateSceneObject("_SystemCTRL").AddComponent<_SystemCTRL>();

@@ -47,8 +47,11 @@ public partial class MapMain : MonoBehaviour
 		}
 		else if (gameSystemWork.scriptScene == 3 || gameSystemWork.scriptScene == 13)
 		{
-			mapViewCTRL.Set_CursolMove(System.Math.Sign(scriptMapCursol_X - mapViewCTRL.GetCursolPosX()), System.Math.Sign(scriptMapCursol_Y - mapViewCTRL.GetCursolPosY()), scriptMapCursol_SpeedDefault, 0);
-			if (mapViewCTRL.GetCursolMode() == 0)	// arrived (or at the map edge)
+			if (mapViewCTRL.GetCursolMode() == 0)	// a step done: the next one
+			{
+				mapViewCTRL.Set_CursolMove(System.Math.Sign(scriptMapCursol_X - mapViewCTRL.GetCursolPosX()), System.Math.Sign(scriptMapCursol_Y - mapViewCTRL.GetCursolPosY()), scriptMapCursol_SpeedDefault, 0);
+			}
+			if (mapViewCTRL.GetCursolMode() == 0)	// no step made: arrived (or at the map edge)
 			{
 				if (gameSystemWork.scriptScene == 13 && windowManager.GetMessageWindowState() == 10)
 				{
