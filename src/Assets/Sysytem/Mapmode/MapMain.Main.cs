@@ -11,8 +11,8 @@ public partial class MapMain : MonoBehaviour
 	//              10 / 11 (EventCheck fired / running) -> Update_EventScript (back to 0 at scriptMode 9000); it runs
 	//                   Update_ScriptMenu(eventWork[0]) itself: 100 deployment (cmd 8), 3000 unit move (cmd 6), 20000 result (cmd 10)
 	//              0   -> gamePhase 0 and gameMode 0: Update_FreeCursol (player turn); else Update_AI (phases 1-3, and
-	//                   gameMode 1: the player's troops left to the AI); freeCursolMode 10900 (FreeCursol changed the phase)
-	//                   or 9999 (AI phase over) -> 100 (phase start: EventCheck(4), then 1000)
+	//                   gameMode 1: the player's troops left to the AI); once FreeCursol's 10900 (end turn: gameMode 1) has run
+	//                   -> 10 (AI, no event); once the AI's 9999 (phase changed) has run -> 100 (phase start: EventCheck(4), then 1000)
 	//  any other frame returns 0 (keep going)
 	public int Update_Main()
 	{
@@ -66,6 +66,7 @@ public partial class MapMain : MonoBehaviour
 		}
 		else
 		{
+			int lastMode = freeCursolMode;
 			if (gameSystemWork.gamePhase == 0 && gameSystemWork.gameMode == 0)
 			{
 				Update_FreeCursol();
@@ -74,7 +75,11 @@ public partial class MapMain : MonoBehaviour
 			{
 				Update_AI();
 			}
-			if (freeCursolMode == 10900 || freeCursolMode == 9999)
+			if (lastMode == 10900 && freeCursolMode == 10900)	// end turn done: the player's unmoved troops go to the AI (no turn-start event)
+			{
+				freeCursolMode = 10;
+			}
+			else if (lastMode == 9999 && freeCursolMode == 9999)	// the AI changed the phase: the next phase starts
 			{
 				freeCursolMode = 100;
 			}
