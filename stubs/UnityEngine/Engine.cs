@@ -208,7 +208,7 @@ namespace UnityEngine
 			if (t.Assembly == typeof(Object).Assembly || !typeof(Component).IsAssignableFrom(t)) return false;
 			var root = owner.transform; while (root.parent != null) root = root.parent;
 			foreach (var o in objects)
-				if (!o.destroyed && !o.isAsset && o.transform.parent == null && o.transform != root && FindInChildren(o, t, true) != null) return true;
+				if (!o.destroyed && !o.isAsset && o.transform.parent == null && o.transform != root && o.comps.Exists(k => !k.destroyed && t.IsInstanceOfType(k))) return true;	// the scene's own objects (a window's parts are the prefab's own)
 			return false;
 		}
 
