@@ -39,6 +39,7 @@ public static class GameScene
 	{
 		EngineHost.Reset();
 		LoadInputSettings();
+		EngineHost.SetLinkEmpty(typeof(AnimationPartsCTRL), "animationOBJ");	// prefab/AnimationPartsCTRL: set by its Initialize
 		if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("USERPROFILE")))
 			Environment.SetEnvironmentVariable("USERPROFILE", Path.GetFullPath("save"));
 		EngineHost.CreateSceneObject("_SystemCTRL").AddComponent<_SystemCTRL>();

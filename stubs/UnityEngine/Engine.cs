@@ -22,6 +22,7 @@ namespace UnityEngine
 		public static void MapAxis(string virtualName, string negativeKey, string positiveKey) { Input.Map(virtualName, negativeKey, false); Input.Map(virtualName, positiveKey, true); }
 		public static void SetHeldKeys(IEnumerable<string> keyWords) { Input.held = new HashSet<string>(keyWords); }
 		public static void SetLinkArrayLength(Type componentType, string fieldName, int length) => Engine.arrayLengths[(componentType, fieldName)] = length;
+		public static void SetLinkEmpty(Type componentType, string fieldName) => Engine.emptyLinks.Add((componentType, fieldName));	// the prefab leaves it unset
 		public static IEnumerable<string> ScreenLines()
 		{
 			var lines = new List<string>();
@@ -44,6 +45,7 @@ namespace UnityEngine
 		internal static List<GameObject> objects = new List<GameObject>();
 		internal static List<Object> pendingDestroy = new List<Object>();
 		internal static Dictionary<(Type, string), int> arrayLengths = new Dictionary<(Type, string), int>();
+		internal static HashSet<(Type, string)> emptyLinks = new HashSet<(Type, string)>();
 		static readonly Dictionary<(Type, string), MethodInfo> messages = new Dictionary<(Type, string), MethodInfo>();
 		const BindingFlags Fields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 		static int linkDepth;
@@ -221,6 +223,7 @@ namespace UnityEngine
 				foreach (var f in SerializedFields(c.GetType()))
 				{
 					var ft = f.FieldType; var v = f.GetValue(c);
+					if (emptyLinks.Contains((c.GetType(), f.Name))) continue;
 					if (IsLink(ft)) { if ((v == null || (v is Object o && !o)) && !HeldInScene(c, ft)) f.SetValue(c, MakeLink(c, ft, f.Name)); }
 					else if (ft.IsArray && IsLink(ft.GetElementType()))
 					{
@@ -265,7 +268,7 @@ namespace UnityEngine
 					if (v == null) { v = ft.GetConstructor(Fields & ~BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null) != null ? Activator.CreateInstance(ft, true) : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(ft); f.SetValue(o, v); }
 					FillSerializable(v, depth + 1);
 				}
-				else if (v == null && ft.IsArray && IsSerializableClass(ft.GetElementType())) f.SetValue(o, Array.CreateInstance(ft.GetElementType(), 0));
+				else if (v == null && ft.IsArray && ft.GetArrayRank() == 1 && IsSerializableClass(ft.GetElementType())) f.SetValue(o, Array.CreateInstance(ft.GetElementType(), 0));	// Unity leaves [,] unserialized
 				else if (v == null && IsList(ft) && IsSerializableClass(ft.GetGenericArguments()[0])) f.SetValue(o, Activator.CreateInstance(ft));
 			}
 		}

@@ -919,10 +919,10 @@ public partial class WindowManager : MonoBehaviour
 			titleSelectorUCTRL.SetActiveObjectParts(2, false);
 		}
 		
-		InitCursolSelect(58, 0, 3, select, 0, 3, 1,1,3, 0,1, 0, null, -1, 5);
-		SetCursolSENumber(58, StSound.SE_CURSOL_L);
+		InitCursolSelect(54, 0, 3, select, 0, 3, 1,1,3, 0,1, 0, null, -1, 5);	// was 58 (the config cursor); TitleMain reads 54
+		SetCursolSENumber(54, StSound.SE_CURSOL_L);
 
-		SetCursolSelect(0, 58);
+		SetCursolSelect(0, 54);
 	}
 
 	public void CloseLangrisser1Select()
