@@ -57,6 +57,7 @@ public class _SystemCTRL : MonoBehaviour
 		for (int i = 0; i < systemSaveData.L1_Headder.Length; i++) systemSaveData.L1_Headder[i] = new GameBackupHeadder();
 		for (int i = 0; i < systemSaveData.L2_Headder.Length; i++) systemSaveData.L2_Headder[i] = new GameBackupHeadder();
 		systemSaveData.config_SEVolume = systemSaveData.config_BGMVolume = systemSaveData.config_VoiceVolume = 3;
+		systemSaveData.config_LanguageType = -1;	// unset: the title asks for the language first (TitleMain mode 0)
 		gameBackupData = new GameBackupData();
 		gameBackupData.flag = systemSaveData.flag;
 	}
