@@ -33,6 +33,8 @@ namespace UnityEngine
 						string text = c is TMPro.TMP_Text tmp && tmp.enabled ? tmp.text : c is TextMesh tm ? tm.text : null;
 						if (!string.IsNullOrEmpty(text)) lines.Add(Engine.PathOf(go) + ": " + text);
 					}
+			foreach (var go in Engine.HierarchyOrder())	// shown art-only prefabs (logos, title pictures), which have no text to print
+				if (go.activeInHierarchy && go.name.EndsWith("(Clone)") && !lines.Any(l => l.StartsWith(Engine.PathOf(go) + "/"))) lines.Add(Engine.PathOf(go) + ": [picture]");
 			foreach (var go in Engine.HierarchyOrder())
 				foreach (var c in go.comps)
 					if (c is AudioSource a && a.isPlaying) lines.Add("sound: " + a.PlayingClipName);
