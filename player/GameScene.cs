@@ -42,6 +42,7 @@ public static class GameScene
 		// prefab arrays whose length the code implies (indices up to a constant, never assigned by the code)
 		EngineHost.SetLinkArrayLength(typeof(MapViewCTRL), "mapEffectOBJ", 32);
 		EngineHost.SetLinkArrayLength(typeof(MapViewCTRL), "mapItemOBJ", 4);
+		EngineHost.SetLinkEmpty(typeof(AnimationPartsCTRL), "animationOBJ");	// prefab/AnimationPartsCTRL: set by its Initialize
 		if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("USERPROFILE")))
 			Environment.SetEnvironmentVariable("USERPROFILE", Path.GetFullPath("save"));
 		EngineHost.CreateSceneObject("_SystemCTRL").AddComponent<_SystemCTRL>();
