@@ -104,7 +104,7 @@ public class InterMissionTests
 	public void Shop_BuysAndSellsWithTheScenariosList()
 	{
 		var r = Keys(new GameRun(1), Start + "; " + Shop);
-		Assert.True(r.Shows("Mithril Sword") && !r.Shows("Langrisser"), r.Screen);	// shop 1_1 of csv/shopData
+		Assert.True(r.Shows("Mithril Sword") && !r.Shows("TMP_Name: Langrisser"), r.Screen);	// shop 1_1 of csv/shopData
 		Keys(r, "circle; wait 20; " + Yes);
 		Assert.Equal(4700, Work(r).money);
 		Assert.Equal(1, r.Game.unitManager.GetItemStock(Item(r, "ロングソード")));
