@@ -39,6 +39,8 @@ public static class GameScene
 	{
 		EngineHost.Reset();
 		LoadInputSettings();
+		EngineHost.SetLinkArrayLength(typeof(MapViewCTRL), "mapEffectOBJ", 32);	// prefab/MapViewCTRL: unLoadMap walks 32 before Initialize
+		EngineHost.SetLinkArrayLength(typeof(MapViewCTRL), "mapItemOBJ", 4);
 		if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("USERPROFILE")))
 			Environment.SetEnvironmentVariable("USERPROFILE", Path.GetFullPath("save"));
 		EngineHost.CreateSceneObject("_SystemCTRL").AddComponent<_SystemCTRL>();

@@ -208,7 +208,7 @@ namespace UnityEngine
 			if (t.Assembly == typeof(Object).Assembly || !typeof(Component).IsAssignableFrom(t)) return false;
 			var root = owner.transform; while (root.parent != null) root = root.parent;
 			foreach (var o in objects)
-				if (!o.destroyed && !o.isAsset && o.transform.parent == null && o.transform != root && FindInChildren(o, t, true) != null) return true;
+				if (!o.destroyed && !o.isAsset && o.transform.parent == null && o.transform != root && o.comps.Any(k => !k.destroyed && t.IsInstanceOfType(k))) return true;	// the scene's managers, not what their prefabs hold
 			return false;
 		}
 
@@ -222,7 +222,7 @@ namespace UnityEngine
 				{
 					var ft = f.FieldType; var v = f.GetValue(c);
 					if (IsLink(ft)) { if ((v == null || (v is Object o && !o)) && !HeldInScene(c, ft)) f.SetValue(c, MakeLink(c, ft, f.Name)); }
-					else if (ft.IsArray && IsLink(ft.GetElementType()))
+					else if (ft.IsArray && ft.GetArrayRank() == 1 && IsLink(ft.GetElementType()))	// Unity skips T[,]
 					{
 						var arr = (Array)v;
 						if (arrayLengths.TryGetValue((c.GetType(), f.Name), out int n) || arr == null)
@@ -265,7 +265,7 @@ namespace UnityEngine
 					if (v == null) { v = ft.GetConstructor(Fields & ~BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null) != null ? Activator.CreateInstance(ft, true) : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(ft); f.SetValue(o, v); }
 					FillSerializable(v, depth + 1);
 				}
-				else if (v == null && ft.IsArray && IsSerializableClass(ft.GetElementType())) f.SetValue(o, Array.CreateInstance(ft.GetElementType(), 0));
+				else if (v == null && ft.IsArray && ft.GetArrayRank() == 1 && IsSerializableClass(ft.GetElementType())) f.SetValue(o, Array.CreateInstance(ft.GetElementType(), 0));	// Unity skips T[,]
 				else if (v == null && IsList(ft) && IsSerializableClass(ft.GetGenericArguments()[0])) f.SetValue(o, Activator.CreateInstance(ft));
 			}
 		}
