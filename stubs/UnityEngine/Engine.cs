@@ -260,12 +260,15 @@ namespace UnityEngine
 			foreach (var f in SerializedFields(o.GetType()))
 			{
 				var ft = f.FieldType; var v = f.GetValue(o);
+				if (ft.IsArray && arrayLengths.TryGetValue((o.GetType(), f.Name), out int n) && (v == null || ((Array)v).Length < n)) { var na = Array.CreateInstance(ft.GetElementType(), n); if (v != null) Array.Copy((Array)v, na, ((Array)v).Length); f.SetValue(o, v = na); }	// inspector-set lengths of value arrays too
 				if (IsSerializableClass(ft))
 				{
 					if (v == null) { v = ft.GetConstructor(Fields & ~BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null) != null ? Activator.CreateInstance(ft, true) : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(ft); f.SetValue(o, v); }
 					FillSerializable(v, depth + 1);
 				}
 				else if (v == null && ft.IsArray && ft.GetArrayRank() == 1 && IsSerializableClass(ft.GetElementType())) f.SetValue(o, Array.CreateInstance(ft.GetElementType(), 0));	// Unity skips T[,]
+				else if (v is Array sa && sa.Rank == 1 && IsSerializableClass(ft.GetElementType()))	// Unity never leaves an element of such an array null
+					for (int i = 0; i < sa.Length; i++) if (sa.GetValue(i) == null) { var e = Activator.CreateInstance(ft.GetElementType(), true); FillSerializable(e, depth + 1); sa.SetValue(e, i); }
 				else if (v == null && IsList(ft) && IsSerializableClass(ft.GetGenericArguments()[0])) f.SetValue(o, Activator.CreateInstance(ft));
 			}
 		}
