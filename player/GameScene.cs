@@ -41,6 +41,8 @@ public static class GameScene
 		LoadInputSettings();
 		EngineHost.SetLinkArrayLength(typeof(MapViewCTRL), "mapEffectOBJ", 32);	// prefab/MapViewCTRL: unLoadMap walks 32 before Initialize
 		EngineHost.SetLinkArrayLength(typeof(MapViewCTRL), "mapItemOBJ", 4);
+		EngineHost.SetLinkArrayLength(typeof(TileMapCTRL), "grid", 6);	// map layers 0-5 (ranges, magic area), tiles 0-7
+		EngineHost.SetLinkArrayLength(typeof(TileMapCTRL), "tile", 8);
 		EngineHost.SetLinkArrayLength(typeof(MapDamageNumber), "Sp", 70);	// prefab battle numbers: 10 digits per sprite type, 7 drop types (its header)
 		foreach (string f in new[] { "FontWidth", "MaxFrame", "DropTransY", "DropTransX", "DropScaleY", "DropScaleX", "DropColorA" }) EngineHost.SetLinkArrayLength(typeof(MapDamageNumber), f, 7);
 		if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("USERPROFILE")))
