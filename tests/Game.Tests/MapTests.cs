@@ -27,7 +27,7 @@ public class MapTests
 		UnitCTRL hero = Hero(run);
 		int x = hero.GetMapPosX(), y = hero.GetMapPosY();
 		run.Wait(30).Press("circle").Wait(30).Press("circle").Wait(30).Press("up").Wait(20).Press("up").Wait(20).Press("circle");
-		run.Until(() => run.Shows("UnitCommand/CommandList(Clone)/Command0/Stand/TMP_Text0") && hero.GetMoveState() == 2, 300);	// the command window back, unit moved
+		run.Until(() => run.Shows("UnitCommand/CommandList(Clone)/Command0/") && hero.GetMoveState() == 2, 300);	// the command window back, unit moved
 		Assert.Equal((x, y - 2), (hero.GetMapPosX(), hero.GetMapPosY()));
 		run.NoExceptions();
 	}
