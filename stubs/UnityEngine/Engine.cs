@@ -22,6 +22,7 @@ namespace UnityEngine
 		public static void MapAxis(string virtualName, string negativeKey, string positiveKey) { Input.Map(virtualName, negativeKey, false); Input.Map(virtualName, positiveKey, true); }
 		public static void SetHeldKeys(IEnumerable<string> keyWords) { Input.held = new HashSet<string>(keyWords); }
 		public static void SetLinkArrayLength(Type componentType, string fieldName, int length) => Engine.arrayLengths[(componentType, fieldName)] = length;
+		public static void SetLinkEmpty(Type componentType, string fieldName) => Engine.emptyLinks.Add((componentType, fieldName));	// the prefab leaves it unset
 		public static IEnumerable<string> ScreenLines()
 		{
 			var lines = new List<string>();
@@ -32,6 +33,8 @@ namespace UnityEngine
 						string text = c is TMPro.TMP_Text tmp && tmp.enabled ? tmp.text : c is TextMesh tm ? tm.text : null;
 						if (!string.IsNullOrEmpty(text)) lines.Add(Engine.PathOf(go) + ": " + text);
 					}
+			foreach (var go in Engine.HierarchyOrder())	// shown art-only prefabs (logos, title pictures), which have no text to print
+				if (go.activeInHierarchy && go.name.EndsWith("(Clone)") && !lines.Any(l => l.StartsWith(Engine.PathOf(go) + "/"))) lines.Add(Engine.PathOf(go) + ": [picture]");
 			foreach (var go in Engine.HierarchyOrder())
 				foreach (var c in go.comps)
 					if (c is AudioSource a && a.isPlaying) lines.Add("sound: " + a.PlayingClipName);
@@ -44,6 +47,7 @@ namespace UnityEngine
 		internal static List<GameObject> objects = new List<GameObject>();
 		internal static List<Object> pendingDestroy = new List<Object>();
 		internal static Dictionary<(Type, string), int> arrayLengths = new Dictionary<(Type, string), int>();
+		internal static HashSet<(Type, string)> emptyLinks = new HashSet<(Type, string)>();
 		static readonly Dictionary<(Type, string), MethodInfo> messages = new Dictionary<(Type, string), MethodInfo>();
 		const BindingFlags Fields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 		static int linkDepth;
@@ -208,7 +212,7 @@ namespace UnityEngine
 			if (t.Assembly == typeof(Object).Assembly || !typeof(Component).IsAssignableFrom(t)) return false;
 			var root = owner.transform; while (root.parent != null) root = root.parent;
 			foreach (var o in objects)
-				if (!o.destroyed && !o.isAsset && o.transform.parent == null && o.transform != root && o.comps.Exists(k => !k.destroyed && t.IsInstanceOfType(k))) return true;	// the scene's own objects (a window's parts are the prefab's own)
+				if (!o.destroyed && !o.isAsset && o.transform.parent == null && o.transform != root && o.comps.Any(k => !k.destroyed && t.IsInstanceOfType(k))) return true;	// the scene's managers, not what their prefabs hold
 			return false;
 		}
 
@@ -221,8 +225,9 @@ namespace UnityEngine
 				foreach (var f in SerializedFields(c.GetType()))
 				{
 					var ft = f.FieldType; var v = f.GetValue(c);
+					if (emptyLinks.Contains((c.GetType(), f.Name))) continue;
 					if (IsLink(ft)) { if ((v == null || (v is Object o && !o)) && !HeldInScene(c, ft)) f.SetValue(c, MakeLink(c, ft, f.Name)); }
-					else if (ft.IsArray && ft.GetArrayRank() == 1 && IsLink(ft.GetElementType()))
+					else if (ft.IsArray && ft.GetArrayRank() == 1 && IsLink(ft.GetElementType()))	// Unity skips T[,]
 					{
 						var arr = (Array)v;
 						if (arrayLengths.TryGetValue((c.GetType(), f.Name), out int n) || arr == null)
@@ -260,12 +265,15 @@ namespace UnityEngine
 			foreach (var f in SerializedFields(o.GetType()))
 			{
 				var ft = f.FieldType; var v = f.GetValue(o);
+				if (ft.IsArray && arrayLengths.TryGetValue((o.GetType(), f.Name), out int n) && (v == null || ((Array)v).Length < n)) { var na = Array.CreateInstance(ft.GetElementType(), n); if (v != null) Array.Copy((Array)v, na, ((Array)v).Length); f.SetValue(o, v = na); }	// inspector-set lengths of value arrays too
 				if (IsSerializableClass(ft))
 				{
 					if (v == null) { v = ft.GetConstructor(Fields & ~BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null) != null ? Activator.CreateInstance(ft, true) : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(ft); f.SetValue(o, v); }
 					FillSerializable(v, depth + 1);
 				}
-				else if (v == null && ft.IsArray && ft.GetArrayRank() == 1 && IsSerializableClass(ft.GetElementType())) f.SetValue(o, Array.CreateInstance(ft.GetElementType(), 0));
+				else if (v == null && ft.IsArray && ft.GetArrayRank() == 1 && IsSerializableClass(ft.GetElementType())) f.SetValue(o, Array.CreateInstance(ft.GetElementType(), 0));	// Unity skips T[,]
+				else if (v is Array sa && sa.Rank == 1 && IsSerializableClass(ft.GetElementType()))	// Unity never leaves an element of such an array null
+					for (int i = 0; i < sa.Length; i++) if (sa.GetValue(i) == null) { var e = Activator.CreateInstance(ft.GetElementType(), true); FillSerializable(e, depth + 1); sa.SetValue(e, i); }
 				else if (v == null && IsList(ft) && IsSerializableClass(ft.GetGenericArguments()[0])) f.SetValue(o, Activator.CreateInstance(ft));
 			}
 		}
