@@ -60,6 +60,7 @@ public static class GameScene
 		EngineHost.CreateSceneObject("TextMeshProVer").AddComponent<TMPro.TextMeshPro>();
 		EngineHost.CreateSceneObject("BravirexLog");
 		EngineHost.CreateSceneObject("MelroroLog");
+		EngineHost.CreateSceneObject("OnScreenLog").AddComponent<OnScreenLog>();	// writes the on-screen log texts each frame
 		foreach (string name in Cameras) EngineHost.CreateSceneObject(name).AddComponent<Camera>();
 		GameMain game = new GameObject("GameMain").AddComponent<GameMain>();
 		// the managers' inspector links are filled by the game at run time
