@@ -88,4 +88,111 @@ public class BattleTests
 		Assert.NotEqual(1, map.CheckMagicUse(chris, heal));
 		run.NoExceptions();
 	}
+
+	// frames from the fight's confirm until the EXP window (4200), with the key pressed at `skipAt` frames (-1: none)
+	static int FightFrames(GameRun run, int skipAt = -1)
+	{
+		MapMain map = run.Game.mapMainCTRL;
+		run.Press("circle");
+		int n = 2;
+		for (; n < 1200 && map.freeCursolMode < 4100; n++) { if (n == skipAt) run.Press("cross"); else run.Wait(1); }
+		return n;
+	}
+
+	static void AssertSkeletonBeaten(GameRun run)
+	{
+		run.Until(() => run.Game.mapMainCTRL.freeCursolMode == 4200, 200).Wait(60).Press("circle").Wait(60).Press("circle").Wait(60);
+		Assert.Null(Unit(run, 14));
+		Assert.Equal(2, Unit(run, 4).GetLevel());
+		Assert.Equal(5000 + 300, StWork.gameSystemWork.money);
+	}
+
+	[Fact]
+	public void BattleSkipOptionAndSkipButtonGiveTheSameResultQuickly()
+	{
+		var run = Play("skip.txt", "fight: skipped");
+		Assert.Equal(1, StWork.systemSaveData.config_BattleSkip);	// set in the map's options and saved
+		Assert.True(File.Exists(run.SavePath("LRSYSTEM")));
+		Assert.InRange(FightFrames(run), 1, 120);				// no fight scene: the damage numbers over the units only
+		AssertSkeletonBeaten(run);
+		run.NoExceptions();
+
+		run = Play("attack.txt", "fight");
+		Assert.Equal(0, StWork.systemSaveData.config_BattleSkip);
+		Assert.InRange(FightFrames(run, 80), 80, 200);			// cross during the fight ends it (a full fight takes ~500 frames)
+		AssertSkeletonBeaten(run);
+		run.NoExceptions();
+	}
+
+	[Fact]
+	public void VictoryGivesClearRewardAndMvpThenScenarioTwo()
+	{
+		var run = Play("victory.txt", "MVP window");
+		Assert.Equal(1, run.Game.gameSystemWork.scenarioClear);
+		Assert.Equal(2, run.Game.gameSystemWork.nextScenario);
+		Assert.Equal(5000 + 300 + 1000, StWork.gameSystemWork.money);	// kill money + clear reward of scenario 1
+		UnitCTRL ledin = run.Game.unitManager.unitCTRL.First(u => u != null && u.GetState() >= 0 && u.GetCharactorDataNumber() == 4);
+		Assert.True(run.Shows("TMP_Info0: 5 CP") && run.Shows("MVP/Entry/Entry0/TMP_Name: <cspace=0.5em>Ledin"), run.Screen);
+		Assert.Equal(5 + 5, ledin.GetClassPoint());				// 5 for the level up, 5 the MVP reward (scenario 1: CP 5)
+		run.Press("circle").Until(() => run.Shows("TMP_ScenarioName: 　<cspace=2em>Defense of Salras"), 600);	// intermission of scenario 2
+		Assert.Equal(2, run.Game.gameSystemWork.scenarioNumber);
+		Assert.Equal(6300, StWork.gameSystemWork.money);
+		run.NoExceptions();
+	}
+
+	[Fact]
+	public void CommanderBonusInRangeOnly()
+	{
+		var run = Play("attack.txt", "Ledin: command window");
+		MapMain map = run.Game.mapMainCTRL;
+		BattleSceneManager bm = map.battleSceneManager;
+		UnitCTRL ledin = Unit(run, 4), digos = Unit(run, run.Game.unitManager.GetCharactorNumber("ディゴス"));
+		UnitCTRL soldier = run.Game.unitManager.unitCTRL.First(u => u != null && u.GetState() == 1 && u.GetUnitCategory() != 0 && u.GetMapPosX() == 14 && u.GetMapPosY() == 6);
+		Assert.Equal(digos.GetUnitCTRLIndex(), soldier.GetUnitParent());
+		ledin.SetMapPos(14, 7);
+		digos.SetCommandType(1);	// assault: Dark Knight's command AT/DF +3%, assault +10% AT, -10% DF
+		// soldier AT 22, DF 17 without the commander
+		(int at, int df, int dealt, int taken) Stats()
+		{
+			var hit = bm.MakeBattleSceneInfo(soldier, ledin, map.mapInfo, 0, 0, 0, 2);	// soldier strikes first: attackUnit[1]
+			int dealt = hit.totalDamage[1];
+			int taken = bm.MakeBattleSceneInfo(ledin, soldier, map.mapInfo, 0, 0, 0, 2).totalDamage[0];
+			return (soldier.GetP_Attack(1), soldier.GetP_Defense(1), dealt, taken);
+		}
+		var near = Stats();		// Digos at (14,4): distance 2, his command range 3
+		Assert.Equal((22 + 22 * 13 / 100, 17 + 17 * -7 / 100), (near.at, near.df));
+		digos.SetCommandType(2);	// defend: -10% AT, +10% DF
+		var guarded = Stats();
+		Assert.Equal((22 + 22 * -7 / 100, 17 + 17 * 13 / 100), (guarded.at, guarded.df));
+		digos.SetMapPos(14, 12);	// distance 6: out of range
+		var far = Stats();
+		Assert.Equal((22, 17), (far.at, far.df));
+		Assert.True(near.dealt > far.dealt && guarded.taken < far.taken, $"{near} {guarded} {far}");
+		// the preview's damage: (attack - defence) per strike, 10 strikes at full HP, times the hit rate, / 10
+		int perStrike = bm.CalcAttack(soldier, ledin) - bm.CalcDefense(soldier, ledin, map.mapInfo);
+		Assert.Equal(perStrike * 10 * Math.Min(100, bm.CalcHitRate(soldier, ledin, map.mapInfo)) / 100 / 10, far.dealt);
+		run.NoExceptions();
+	}
+
+	[Fact]
+	public void FireballDamagesAndIsRefusedForWantOfMp()
+	{
+		var run = Play("fireball.txt", "Fireball: its range shows");	// Ledin's spell list, cursor on Fireball (10 MP)
+		MapMain map = run.Game.mapMainCTRL;
+		UnitCTRL ledin = Unit(run, 4), skeleton = Unit(run, 14);
+		Assert.Equal(5100, map.freeCursolMode);
+		ledin.AddMP(-11);		// 20 -> 9
+		run.Press("circle").Wait(30);
+		Assert.Equal(5100, map.freeCursolMode);	// refused by the menu's MP check: the list stays
+		Assert.Equal(9, ledin.GetMP());
+		ledin.AddMP(11);
+		int damage = map.battleSceneManager.CalcMagicDamageRate(ledin, skeleton, run.Game.unitManager.GetMagicData(0), map.mapInfo);
+		Assert.Equal(17, damage);	// Fireball 10 power: the skeleton's 30 HP -> 13
+		run.Press("circle").Wait(60).Press("up").Wait(10).Press("up").Wait(10).Press("up").Wait(10).Press("circle");
+		run.Until(() => skeleton.GetHP() != 30, 900).Wait(300);
+		Assert.Equal(30 - damage, skeleton.GetHP());
+		Assert.Equal(20 - 10, ledin.GetMP());
+		run.NoExceptions();
+	}
 }
+
