@@ -41,8 +41,8 @@ public static class GameScene
 		LoadInputSettings();
 		EngineHost.SetLinkArrayLength(typeof(MapViewCTRL), "mapEffectOBJ", 32);	// prefab/MapViewCTRL: unLoadMap walks 32 before Initialize
 		EngineHost.SetLinkArrayLength(typeof(MapViewCTRL), "mapItemOBJ", 4);
-		EngineHost.SetLinkArrayLength(typeof(TileMapCTRL), "grid", 6);	// map layers 0-5 (ranges, magic area), tiles 0-7
-		EngineHost.SetLinkArrayLength(typeof(TileMapCTRL), "tile", 8);
+		EngineHost.SetLinkArrayLength(typeof(TileMapCTRL), "grid", 6);	// map layers 0-5 (ranges, magic area), tiles 0-9
+		EngineHost.SetLinkArrayLength(typeof(TileMapCTRL), "tile", 10);	// tile 9: the enemy range marks on the unit (MapMain.ChangeUnitMoveRange)
 		EngineHost.SetLinkArrayLength(typeof(MapDamageNumber), "Sp", 70);	// prefab battle numbers: 10 digits per sprite type, 7 drop types (its header)
 		foreach (string f in new[] { "FontWidth", "MaxFrame", "DropTransY", "DropTransX", "DropScaleY", "DropScaleX", "DropColorA" }) EngineHost.SetLinkArrayLength(typeof(MapDamageNumber), f, 7);
 		EngineHost.SetLinkEmpty(typeof(AnimationPartsCTRL), "animationOBJ");	// prefab/AnimationPartsCTRL: set by its Initialize
