@@ -45,4 +45,92 @@ public class MapTests
 		run.Wait(30).Press("triangle").Until(() => run.Shows("TMP_TurnNum: 2"), 100);
 		run.NoExceptions();
 	}
+
+	static GameRun ToStandby() { var run = new GameRun(-1).Wait(60).Press("circle").Wait(200).Press("triangle").Wait(10).Press("circle").Wait(30).Press("circle"); return run.Until(() => run.Shows("TMP_MoneyNum: 5000"), 1500).Wait(10); }
+	static int Money(GameRun run) => run.Game.gameSystemWork.money;
+
+	[Fact]
+	public void DeploymentHiresRecommendsAndDismissesMercenaries()
+	{
+		var run = ToStandby();
+		var list = run.Game.unitManager.unitCTRL.Take(3).ToList();
+		run.Press("circle").Wait(20);
+		for (int i = 0; i < 3 && !run.Shows("HireSoldirDialog"); i++) run.Press("circle").Wait(20);
+		run.Press("right").Wait(10).Press("right").Wait(10).Press("circle").Wait(20);	// Ledin: two Soldiers
+		Assert.Equal((5000 - 2 * 60, 2, 0), (Money(run), list[0].GetMercenaryCount(), list[0].GetMercenaryID()));
+		Assert.True(run.Shows("TMP_UnitName: <cspace=0.5em>Soldier"));
+		run.Press("left").Wait(10).Press("circle").Wait(30);					// item 12: recommended hire for every commander
+		Assert.All(list, u => Assert.Equal(4, u.GetMercenaryCount()));
+		Assert.Equal(5000 - 4 * 60 * 2 - 4 * 70, Money(run));				// Taylor gets Pikemen (cost 70)
+		run.Press("down").Wait(10).Press("circle").Wait(30);					// item 13: dismiss all, money back
+		Assert.Equal(5000, Money(run));
+		Assert.All(list, u => Assert.Equal(0, u.GetMercenaryCount()));
+		run.NoExceptions();
+	}
+
+	[Fact]
+	public void FormationChangeSwapsTwoCommanders()
+	{
+		var run = ToStandby();
+		UnitCTRL ledin = run.Game.unitManager.unitCTRL[0], chris = run.Game.unitManager.unitCTRL[1];
+		run.Press("down").Wait(10).Press("circle").Wait(40).Press("circle").Wait(20).Press("left").Wait(20).Press("down").Wait(20).Press("circle").Wait(30);
+		Assert.Equal(((13, 26), (14, 25)), ((ledin.GetMapPosX(), ledin.GetMapPosY()), (chris.GetMapPosX(), chris.GetMapPosY())));
+		run.Press("cross").Until(() => run.Shows("Standby(Clone)/Text/TMP_MoneyNum"), 60);
+		run.NoExceptions();
+	}
+
+	[Fact]
+	public void UndoMoveThenOrdersInfoAndWait()
+	{
+		var run = ToFreeCursol();
+		UnitCTRL hero = Hero(run);
+		run.Wait(30).Press("circle").Wait(30).Press("circle").Wait(30).Press("up").Wait(20).Press("up").Wait(20).Press("circle").Wait(90);
+		Assert.Equal((14, 23), (hero.GetMapPosX(), hero.GetMapPosY()));
+		run.Press("cross").Wait(60);											// M3: cross puts the unit back, command window again
+		Assert.Equal((14, 25, 0), (hero.GetMapPosX(), hero.GetMapPosY(), hero.GetMoveState()));
+		run.Press("down").Wait(10).Press("circle").Until(() => run.Shows("TMP_Name: <cspace=0.5em>Ledin"), 60);	// M7 commander info
+		run.Press("cross").Wait(30).Press("down").Wait(10).Press("circle").Wait(60);	// M8 wait
+		Assert.Equal(3, hero.GetMoveState());
+		Assert.Equal(1000, run.Game.mapMainCTRL.freeCursolMode);
+		run.NoExceptions();
+	}
+
+	[Fact]
+	public void MapViewsAndMenus()
+	{
+		var run = ToFreeCursol().Wait(30);
+		var tm = run.Game.mapMainCTRL.mapViewCTRL.tileMapCTRL;
+		bool Move(int x, int y) => tm.grid[0].GetTile(new UnityEngine.Vector3Int(x, -y, 0)) == tm.tile[0];
+		run.Press("square").Wait(20);											// M9 range display on Ledin (move 5): the skeleton at (14,22) blocks the way up
+		Assert.True(Move(13, 21) && Move(14, 23));
+		Assert.False(Move(14, 21) || Move(14, 19));
+		int mini = run.Game.windowManager.GetMiniMapActive();
+		run.Press("L3").Wait(20);												// M14 minimap toggles
+		Assert.NotEqual(mini, run.Game.windowManager.GetMiniMapActive());
+		run.Press("R3").Wait(30);												// M13 whole-map view and back
+		Assert.Equal(12100, run.Game.mapMainCTRL.freeCursolMode);
+		run.Press("R3").Until(() => run.Game.mapMainCTRL.freeCursolMode == 1000, 60).Wait(30).Press("start").Until(() => run.Game.mapMainCTRL.freeCursolMode == 11000, 60);	// M12
+		run.Wait(30).Press("cross").Until(() => run.Game.mapMainCTRL.freeCursolMode == 1000, 60).Wait(30).Press("triangle").Wait(30).Press("circle");
+		run.Until(() => run.Game.mapMainCTRL.freeCursolMode == 10100 && run.Shows("TMP_OfficerName: <size=80%><cspace=0.5em>Ledin"), 60);	// M10 unit list
+		run.NoExceptions();
+	}
+
+	[Fact]
+	public void TurnThreeEventGivesMoneyItemFlagBgmAndMessage()
+	{
+		var run = ToFreeCursol();
+		int stock = run.Game.unitManager.GetItemStock(0);
+		for (int turn = 2; turn <= 3; turn++)
+		{
+			run.Wait(30).Press("triangle").Wait(30).Press("triangle").Wait(20).Press("circle");
+			run.Until(() => run.Game.gameSystemWork.gameTurn == turn, 1500);
+			if (turn == 2) run.Until(() => run.Game.gameSystemWork.gamePhase == 0 && run.Game.mapMainCTRL.freeCursolMode == 1000, 1000);
+		}
+		for (int i = 0; i < 6 && !run.Shows("Funds and medicine have arrived"); i++) run.Wait(40).Press("circle");	// money, item windows (M1)
+		Assert.Equal(5500, Money(run));
+		Assert.Equal(stock + 1, run.Game.unitManager.GetItemStock(0));
+		Assert.Equal(1, StWork.GetScenarioFlag(5));
+		Assert.Equal(15, run.Game.gameSystemWork.BGMNumber);
+		run.NoExceptions();
+	}
 }
