@@ -22,8 +22,8 @@ public static class Program
 		string line;
 		while (!EngineHost.QuitRequested && (line = script.ReadLine()) != null)
 		{
-			string[] words = line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
-			if (words.Length == 0 || words[0].StartsWith("#")) continue;
+			string[] words = line.Split('#')[0].Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);	// '#' starts a comment anywhere on the line
+			if (words.Length == 0) continue;
 			if (words[0] == "screen") PrintScreen();
 			else if (words[0] == "wait") GameScene.Frames(words.Length > 1 ? int.Parse(words[1]) : 1, null);
 			else GameScene.Frames(1, words);
