@@ -84,7 +84,8 @@ public class PadInputCTRL
 	public const int BUTTON_OPTION = (9);
 	public const int BUTTON_L3 = (10);
 	public const int BUTTON_R3 = (11);
-	// button numbers by pad name (map debug); directions go through Get_ButtonRepeat2's stick/key mapping
+	// button numbers by pad name (map debug); its directions are the right stick ("右スティック上下でこう目を変更します"),
+	// so that the map cursor (left stick / keys) stays still while the menu is used
 	public static class EachPadDefine
 	{
 		public const int A = BUTTON_RKEY_R;	// ○ confirm
@@ -93,10 +94,10 @@ public class PadInputCTRL
 		public const int L2 = BUTTON_L2;
 		public const int R2 = BUTTON_R2;
 		public const int START = BUTTON_START;
-		public const int DPAD_UP = BUTTON_ANALOG_UP;
-		public const int DPAD_DOWN = BUTTON_ANALOG_DOWN;
-		public const int DPAD_LEFT = BUTTON_ANALOG_LEFT;
-		public const int DPAD_RIGHT = BUTTON_ANALOG_RIGHT;
+		public const int DPAD_UP = BUTTON_RSTICK_UP;
+		public const int DPAD_DOWN = BUTTON_RSTICK_DOWN;
+		public const int DPAD_LEFT = BUTTON_RSTICK_LEFT;
+		public const int DPAD_RIGHT = BUTTON_RSTICK_RIGHT;
 	}
 
 	public class InputJoystick
