@@ -46,13 +46,16 @@ public class EndingTests
 	}
 
 	[Fact]
-	public void EndingNumberSet_EpilogueOfItsRowsOnly_ThenStaffRollAndSavePrompt_CancelGoesToTitle()
+	public void WonFinalScenario_Ending0_EpilogueOfItsRowsOnly_ThenStaffRollAndSavePrompt_CancelGoesToTitle()
 	{
-		var r = new GameRun(-1);
-		r.Until(() => r.Game.gameMode == 200);
-		r.Game.gameSystemWork.endingNumber = 0;	// as event command 38 of a won final scenario sets it
-		r.Game.windowManager.InitializeMenuMode(10);	// a game starts at the title, whose menus (the save menu) stay
-		ToEnding(r);
+		var r = DebugToolTests.ToMoveCursor(2);	// campaign 1's final scenario in the data
+		Assert.Equal(2, r.Game.gameSystemWork.scenarioNumber);
+		// the in-map debug menu: Yamada's menu -> unit cheats -> god's thunder at level 3: the enemy commanders fall
+		DebugToolTests.Keys(r, "start", "rdown", "circle", "rdown", "circle", "rdown", "circle", "rdown", "rdown", "circle", "rleft", "circle");
+		r.Until(() => r.Shows("Let us hurry on"), 400);	// event 21: all enemies down -> words, victory, ending 0
+		for (int i = 0; i < 4 && r.Shows("TextMeshPro_name: Ledin"); i++) r.Wait(30).Press("circle");
+		r.Until(() => r.Game.gameMode == 5200, 600);
+		Assert.Equal(0, r.Game.gameSystemWork.endingNumber);
 		Assert.Equal(0, E(r).debugMode);
 		Assert.Equal(2, E(r).charactorIDMax);	// the rows of ending 0 only: Ledin and Chris
 		r.Until(() => r.Shows("Ledin rebuilt the kingdom."));
