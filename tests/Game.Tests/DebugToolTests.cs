@@ -71,6 +71,17 @@ public class DebugToolTests
 		r.NoExceptions();
 	}
 
+	[Fact]
+	public void Viewer_BackgroundCheckPage_NamesItsCutInCharacter()
+	{
+		var r = new GameRun(-1);
+		Item(r, 2).Until(() => r.Game.gameMode == 99991).Wait(20);
+		r.Press("circle").Wait(3).Press("down").Press("down").Press("down").Press("down").Press("down").Press("circle").Wait(5);	// D1 item 5
+		Assert.True(r.Shows("「背景確認」"));
+		Assert.True(r.Shows("カットインするキャラクター　No.100 名 キャラ100"));	// charactorData row 100 (the cut-in picker runs 60-190)
+		r.NoExceptions();
+	}
+
 	// debug selector -> L1 intermission (scenario 2: R3 = I16 scenario select, right x2) -> sortie -> deployment -> the map;
 	// the free cursor starts on Ledin: circle, circle = his move cursor (freeCursolMode 1200)
 	public static GameRun ToMoveCursor(int scenario)
