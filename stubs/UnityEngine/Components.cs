@@ -41,11 +41,11 @@ namespace UnityEngine
 		public bool IsName(string name) => state == name;
 	}
 
-	// Keeps the state it was told to play; every state lasts 1 s, so normalizedTime reaches 1 after 60 frames.
+	// Keeps the state it was told to play; every state lasts 1 s, so normalizedTime passes 1 after 60 frames.
 	public class Animator : Behaviour
 	{
 		string state = "";
-		double time;
+		float time;	// summed frame by frame in float, as Unity does: it passes 1 on a frame rather than landing on it
 		public float speed { get; set; } = 1f;
 		public RuntimeAnimatorController runtimeAnimatorController { get; set; }
 		public void Play(string stateName) => Play(stateName, -1, float.NegativeInfinity);
@@ -57,7 +57,7 @@ namespace UnityEngine
 			state = stateName;
 		}
 		public void PlayInFixedTime(string stateName, int layer, float fixedTime) { state = stateName; time = float.IsNegativeInfinity(fixedTime) ? 0 : fixedTime; }
-		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo { state = state, normalizedTime = (float)(Math.Round(time * 1e5) / 1e5) };
+		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo { state = state, normalizedTime = time };
 		public void Update(float deltaTime) => time += deltaTime * speed;
 		public static int StringToHash(string name) { unchecked { int h = 17; foreach (char c in name) h = h * 31 + c; return h; } }
 		internal override void Tick() { if (enabled) Update(Time.deltaTime); }
