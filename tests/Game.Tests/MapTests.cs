@@ -133,4 +133,30 @@ public class MapTests
 		Assert.Equal(15, run.Game.gameSystemWork.BGMNumber);
 		run.NoExceptions();
 	}
+
+	[Fact]
+	public void LostScenarioPlaysTheGameOverAndOpensTheSameScenariosIntermission()
+	{
+		var run = DebugToolTests.ToMoveCursor(1);
+		MapMain map = run.Game.mapMainCTRL;
+		DebugToolTests.Keys(run, "start", "rdown", "circle", "rdown", "circle", "rdown");	// past the two notices; Yamada's menu
+		foreach (int n in new[] { 1, 1, 0 })	// its unit cheats, item 8 the single-unit screen: rright n, Unit Dead (Chris, Taylor, Ledin)
+		{
+			DebugToolTests.Keys(run, "circle", "rdown", "rdown", "circle", "rdown", "rdown", "rdown", "rdown", "rdown", "rdown", "rdown", "rdown", "circle");
+			for (int i = 0; i < n; i++) DebugToolTests.Keys(run, "rright");
+			DebugToolTests.Keys(run, "rdown", "rdown", "rdown", "circle");
+			if (n == 0) break;
+			run.Wait(30).Press("circle").Wait(30).Press("circle").Until(() => map.freeCursolMode == 1200, 60);	// Ledin's move cursor
+			DebugToolTests.Keys(run, "start");
+		}
+		run.Until(() => map.effectManager.nonblockEffectOBJ != null && StWork.gameSystemWork.scriptMode == 2000, 300);	// turn start, no player units:
+		Assert.Equal(12, map.eventData[StWork.gameSystemWork.scriptNumber].eventNumber);	// event 12, cmd 0: the game over effect (18)
+		// the script fades out at 80% of the effect, waits for the fade, then for the effect to pass 100%: the effect must outlast
+		// the 1 s fade by 5 times. The stand-in's clips last 1 s; here the effect's clip is given 10 s (as a real "game over" lasts)
+		map.effectManager.nonblockEffectOBJ.GetComponentInChildren<UnityEngine.Animator>().speed = 0.1f;
+		run.Until(() => StWork.gameSystemWork.scriptScene == 2000, 800);	// defeat: back to the script (not 4000, the TGS build's title)
+		run.Until(() => run.Game.gameMode == 2200 && run.Shows("Lead your army to victory."), 600);	// the intermission
+		Assert.Equal(1, StWork.gameSystemWork.scenarioNumber);	// of the same scenario
+		run.NoExceptions();
+	}
 }
