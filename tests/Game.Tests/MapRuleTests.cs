@@ -46,6 +46,29 @@ public class MapRuleTests
 		run.NoExceptions();
 	}
 
+	[Fact]
+	public void EnemyInReachAttacksWhenItOutlivesTheCounter()
+	{
+		var run = ToFreeCursol();
+		MapMain map = run.Game.mapMainCTRL;
+		UnitCTRL ledin = Unit(run, 4), skeleton = Unit(run, 14);
+		run.Wait(30).Press("circle").Wait(30).Press("circle").Wait(30).Press("up").Wait(20).Press("up").Wait(20).Press("circle").Wait(90);
+		run.Press("down").Wait(10).Press("circle").Wait(60);	// Ledin next to the skeleton, stands
+		// a weak Ledin (his own copy of the character row, physical attack and defence down): his counter leaves the skeleton alive
+		ledin.charactorData = (GameCommon.CharactorData)typeof(object).GetMethod("MemberwiseClone", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(ledin.charactorData, null);
+		ledin.charactorData.p_Attack -= 20;
+		ledin.charactorData.p_Defense -= 20;
+		Assert.InRange(map.battleSceneManager.CalcDamageRate(ledin, skeleton, map.mapInfo), 1, skeleton.GetHP() - 1);	// 12 of 30
+		Assert.True(map.battleSceneManager.CalcDamageRate(skeleton, ledin, map.mapInfo) > 0);	// and, defence down, the skeleton hurts him (8)
+		run.Press("triangle").Wait(30).Press("triangle").Wait(20).Press("circle");	// end turn
+		run.Until(() => map.selectedUnitCTRL == skeleton && map.targetUnitCTRL == ledin, 1500);	// the skeleton picks Ledin
+		run.Until(() => StWork.gameSystemWork.gamePhase == 0 && map.freeCursolMode == 1000, 1500);	// the fight played, turn 2
+		Assert.True(ledin.GetHP() < 100, "Ledin took no damage");
+		Assert.True(skeleton.GetHP() > 0 && skeleton.GetHP() < 30, "the counter");
+		Assert.Equal((14, 22), (skeleton.GetMapPosX(), skeleton.GetMapPosY()));	// it attacked from where it stands
+		run.NoExceptions();
+	}
+
 	// the event the script starts, or -1
 	static int Fired(MapMain map, int timing) => map.EventCheck(timing) == 10 ? map.eventData[StWork.gameSystemWork.scriptNumber - 1].eventNumber : -1;
 
