@@ -58,7 +58,8 @@ namespace UnityEngine
 		}
 		public void PlayInFixedTime(string stateName, int layer, float fixedTime) { state = stateName; time = float.IsNegativeInfinity(fixedTime) ? 0 : fixedTime; }
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo { state = state, normalizedTime = time };
-		public void Update(float deltaTime) => time += deltaTime * speed;
+		internal static readonly System.Collections.Generic.Dictionary<string, float> clipLength = new System.Collections.Generic.Dictionary<string, float>();
+		public void Update(float deltaTime) => time += deltaTime * speed / (clipLength.TryGetValue(gameObject.name, out float s) ? s : 1f);
 		public static int StringToHash(string name) { unchecked { int h = 17; foreach (char c in name) h = h * 31 + c; return h; } }
 		internal override void Tick() { if (enabled) Update(Time.deltaTime); }
 	}

@@ -18,6 +18,8 @@ namespace UnityEngine
 		public static GameObject CreateSceneObject(string name) => new GameObject(name, true, false);
 		public static void Step() => Engine.Step();
 		public static void Reset() => Engine.Reset();
+		/// A blank clip lasts 1 s; the clip of an animator on an object of this name lasts this long.
+		public static void SetClipLength(string objectName, float seconds) => Animator.clipLength[objectName] = seconds;
 		public static void MapButton(string virtualName, string keyWord) => Input.Map(virtualName, keyWord, true);
 		public static void MapAxis(string virtualName, string negativeKey, string positiveKey) { Input.Map(virtualName, negativeKey, false); Input.Map(virtualName, positiveKey, true); }
 		public static void SetHeldKeys(IEnumerable<string> keyWords) { Input.held = new HashSet<string>(keyWords); }

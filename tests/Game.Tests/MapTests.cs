@@ -151,9 +151,6 @@ public class MapTests
 		}
 		run.Until(() => map.effectManager.nonblockEffectOBJ != null && StWork.gameSystemWork.scriptMode == 2000, 300);	// turn start, no player units:
 		Assert.Equal(12, map.eventData[StWork.gameSystemWork.scriptNumber].eventNumber);	// event 12, cmd 0: the game over effect (18)
-		// the script fades out at 80% of the effect, waits for the fade, then for the effect to pass 100%: the effect must outlast
-		// the 1 s fade by 5 times. The stand-in's clips last 1 s; here the effect's clip is given 10 s (as a real "game over" lasts)
-		map.effectManager.nonblockEffectOBJ.GetComponentInChildren<UnityEngine.Animator>().speed = 0.1f;
 		run.Until(() => StWork.gameSystemWork.scriptScene == 2000, 800);	// defeat: back to the script (not 4000, the TGS build's title)
 		run.Until(() => run.Game.gameMode == 2200 && run.Shows("Lead your army to victory."), 600);	// the intermission
 		Assert.Equal(1, StWork.gameSystemWork.scenarioNumber);	// of the same scenario
