@@ -112,6 +112,12 @@ public class MapTests
 		run.Press("R3").Until(() => run.Game.mapMainCTRL.freeCursolMode == 1000, 60).Wait(30).Press("start").Until(() => run.Game.mapMainCTRL.freeCursolMode == 11000, 60);	// M12
 		run.Wait(30).Press("cross").Until(() => run.Game.mapMainCTRL.freeCursolMode == 1000, 60).Wait(30).Press("triangle").Wait(30).Press("circle");
 		run.Until(() => run.Game.mapMainCTRL.freeCursolMode == 10100 && run.Shows("TMP_OfficerName: <size=80%><cspace=0.5em>Ledin"), 60);	// M10 unit list
+		run.Wait(20).Press("cross").Until(() => run.Game.mapMainCTRL.freeCursolMode == 10000, 60).Wait(20).Press("down").Wait(20).Press("circle");
+		run.Until(() => run.Game.mapMainCTRL.freeCursolMode == 10250, 120).Wait(90);	// M10 backlog: the opening talk's 3 lines, the cursor on the newest
+		Assert.True(run.Shows("Log0/TMP_Name: Ledin") && run.Shows("Log1/TMP_Name: Chris") && run.Shows("Log2/TMP_Main: Stay close, Chris!") && run.Shows("TMP_PageNum0: 3"), run.Screen);
+		run.Press("up").Wait(10);
+		Assert.True(run.Shows("TMP_PageNum0: 2") && run.Shows("TMP_PageNum1: 3"), run.Screen);
+		run.Press("cross").Until(() => run.Game.mapMainCTRL.freeCursolMode == 10000, 120);
 		run.NoExceptions();
 	}
 
