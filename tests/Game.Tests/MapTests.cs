@@ -118,6 +118,12 @@ public class MapTests
 		run.Press("up").Wait(10);
 		Assert.True(run.Shows("TMP_PageNum0: 2") && run.Shows("TMP_PageNum1: 3"), run.Screen);
 		run.Press("cross").Until(() => run.Game.mapMainCTRL.freeCursolMode == 10000, 120);
+		run.Wait(90).Press("down").Wait(10).Press("down").Wait(10).Press("circle").Until(() => run.Game.mapMainCTRL.freeCursolMode == 10420, 120).Wait(90);	// M10 config
+		for (int i = 0; i < 5; i++) run.Press("down").Wait(5);
+		run.Press("right").Wait(5);												// battle scenes: Show -> Skip
+		Assert.Equal(1, StWork.systemSaveData.config_BattleSkip);
+		run.Press("cross").Wait(20).Press("up").Wait(5).Press("circle").Until(() => run.Game.mapMainCTRL.freeCursolMode == 10000, 200);	// "Discard the changes?" yes
+		Assert.Equal(0, StWork.systemSaveData.config_BattleSkip);
 		run.NoExceptions();
 	}
 
