@@ -91,7 +91,7 @@ public class DebugToolTests
 		r.Press("triangle").Wait(10).Press("circle").Wait(30).Press("circle").Until(() => r.Shows("TMP_MoneyNum:"), 1500);
 		r.Wait(10).Press("down").Wait(5).Press("down").Wait(5).Press("circle").Wait(20).Press("up").Wait(5).Press("circle");
 		r.Until(() => r.Shows("TextMeshPro_name: Ledin"), 300);
-		for (int i = 0; i < 6 && !r.Shows("TMP_WinText:"); i++) r.Wait(20).Press("circle").Wait(20);
+		for (int i = 0; i < 10 && !r.Shows("TMP_WinText:"); i++) r.Wait(20).Press("circle").Wait(20);
 		r.Until(() => r.Shows("TMP_WinText:"), 300).Press("circle").Until(() => r.Game.mapMainCTRL.freeCursolMode == 1000, 300);
 		return r.Wait(30).Press("circle").Wait(30).Press("circle").Until(() => r.Game.mapMainCTRL.freeCursolMode == 1200, 60);
 	}

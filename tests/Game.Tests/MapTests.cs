@@ -12,7 +12,7 @@ public class MapTests
 		run.Until(() => run.Shows("TMP_MoneyNum: 5000"), 1500);				// standby menu (M2)
 		run.Wait(10).Press("down").Wait(5).Press("down").Wait(5).Press("circle").Wait(20).Press("up").Wait(5).Press("circle");
 		run.Until(() => run.Shows("TextMeshPro_name: Ledin"), 300);			// the opening talk (M1)
-		for (int i = 0; i < 6 && !run.Shows("TMP_WinText: Defeat all enemies"); i++) run.Wait(20).Press("circle").Wait(20);
+		for (int i = 0; i < 10 && !run.Shows("TMP_WinText: Defeat all enemies"); i++) run.Wait(20).Press("circle").Wait(20);
 		run.Until(() => run.Shows("TMP_WinText: Defeat all enemies"), 300);	// victory / defeat window (cmd 28)
 		run.Press("circle").Until(() => run.Game.mapMainCTRL.freeCursolMode == 1000, 300);
 		return run;

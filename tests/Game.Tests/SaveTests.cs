@@ -20,7 +20,7 @@ public class SaveTests
 		r.Until(() => r.Shows("TMP_MoneyNum: 5000"), 1000);
 		Keys(r.Wait(10), "down", "down", "circle", "up", "circle");
 		r.Until(() => r.Shows("TextMeshPro_name: Ledin"), 300);
-		for (int i = 0; i < 6 && !r.Shows("TMP_WinText"); i++) r.Wait(20).Press("circle").Wait(20);
+		for (int i = 0; i < 10 && !r.Shows("TMP_WinText"); i++) r.Wait(20).Press("circle").Wait(20);
 		r.Press("circle").Until(() => Map(r).freeCursolMode == 1000, 300);
 		return r;
 	}
