@@ -4,10 +4,8 @@
 /// </summary>
 public static class AccountData
 {
-	public static bool signedIn;
-
 	public static void Initialize()
 	{
-		signedIn = steam_.Init();
+		steam_.Init();
 	}
 }
