@@ -5,7 +5,14 @@ using Xunit;
 [Collection("engine")]
 public class MapRuleTests
 {
-	static GameRun ToFreeCursol() => (GameRun)typeof(MapTests).GetMethod("ToFreeCursol", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, null);
+	static GameRun ToFreeCursol() => MapTests.ToFreeCursol();
+
+	// Ledin two tiles up to (14,23), next to the skeleton, and stands
+	static void LedinStandsBesideTheSkeleton(GameRun run)
+	{
+		run.Wait(30).Press("circle").Wait(30).Press("circle").Wait(30).Press("up").Wait(20).Press("up").Wait(20).Press("circle").Wait(90);
+		run.Press("down").Wait(10).Press("circle").Wait(60);
+	}
 	static UnitCTRL Unit(GameRun run, int chara) => run.Game.unitManager.unitCTRL.FirstOrDefault(u => u != null && u.GetState() == 1 && u.GetCharactorDataNumber() == chara);
 
 	[Fact]
@@ -31,9 +38,7 @@ public class MapRuleTests
 		var run = ToFreeCursol();
 		MapMain map = run.Game.mapMainCTRL;
 		UnitCTRL ledin = Unit(run, 4), skeleton = Unit(run, 14);
-		// Ledin two tiles up to (14,23), next to the skeleton (AIData row 4: waits, attacks what is in reach), and stands
-		run.Wait(30).Press("circle").Wait(30).Press("circle").Wait(30).Press("up").Wait(20).Press("up").Wait(20).Press("circle").Wait(90);
-		run.Press("down").Wait(10).Press("circle").Wait(60);
+		LedinStandsBesideTheSkeleton(run);	// the skeleton: AIData row 4, waits, attacks what is in reach
 		Assert.Equal((14, 23, 3), (ledin.GetMapPosX(), ledin.GetMapPosY(), ledin.GetMoveState()));
 		// CheckAttackUnitAI: no attack when the target's counter would kill the attacker (AI rows other than 1)
 		Assert.True(map.battleSceneManager.CalcDamageRate(ledin, skeleton, map.mapInfo) >= skeleton.GetHP());
@@ -52,8 +57,7 @@ public class MapRuleTests
 		var run = ToFreeCursol();
 		MapMain map = run.Game.mapMainCTRL;
 		UnitCTRL ledin = Unit(run, 4), skeleton = Unit(run, 14);
-		run.Wait(30).Press("circle").Wait(30).Press("circle").Wait(30).Press("up").Wait(20).Press("up").Wait(20).Press("circle").Wait(90);
-		run.Press("down").Wait(10).Press("circle").Wait(60);	// Ledin next to the skeleton, stands
+		LedinStandsBesideTheSkeleton(run);
 		// a weak Ledin (his own copy of the character row, physical attack and defence down): his counter leaves the skeleton alive
 		ledin.charactorData = (GameCommon.CharactorData)typeof(object).GetMethod("MemberwiseClone", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(ledin.charactorData, null);
 		ledin.charactorData.p_Attack -= 20;

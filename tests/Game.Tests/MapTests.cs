@@ -6,7 +6,7 @@ using Xunit;
 public class MapTests
 {
 	// debug boot selector item 0 -> Langrisser I intermission -> sortie -> map; deployment's standby menu -> sortie -> yes
-	static GameRun ToFreeCursol()
+	internal static GameRun ToFreeCursol()
 	{
 		var run = new GameRun(-1).Wait(60).Press("circle").Wait(200).Press("triangle").Wait(10).Press("circle").Wait(30).Press("circle");
 		run.Until(() => run.Shows("TMP_MoneyNum: 5000"), 1500);				// standby menu (M2)
