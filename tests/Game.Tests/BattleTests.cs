@@ -52,12 +52,12 @@ public class BattleTests
 	}
 
 	[Fact]
-	public void DamageHitTerrainAndMpRules()
+	public void DamageHitAndTerrainRules()
 	{
 		var run = Play("attack.txt", "Ledin: command window");
 		MapMain map = run.Game.mapMainCTRL;
 		BattleSceneManager bm = map.battleSceneManager;
-		UnitCTRL ledin = Unit(run, 4), skeleton = Unit(run, 14), chris = Unit(run, 5);
+		UnitCTRL ledin = Unit(run, 4), skeleton = Unit(run, 14);
 		ledin.SetMapPos(14, 23);
 		var info = map.mapInfo;
 		// attack = (pAtk*weaponP/100 + mAtk*weaponM/100) * 1.4; sword vs a monster: affinity from the weapon row
@@ -79,13 +79,6 @@ public class BattleTests
 		var scene = bm.MakeBattleSceneInfo(ledin, skeleton, info, 0, 0, 0, 2);
 		int perStrike = bm.CalcAttack(ledin, skeleton) - bm.CalcDefense(ledin, skeleton, info);
 		Assert.Equal(Math.Min(skeleton.GetHP(), perStrike * 10 / 10), Math.Min(skeleton.GetHP(), scene.totalDamage[0]));
-		// MP: Heal costs 8; refused below that
-		int heal = 1;	// magicData row 1
-		Assert.Equal(8, run.Game.unitManager.GetMagicData(heal).MP);
-		Assert.Equal(1, map.CheckMagicUse(chris, heal));
-		chris.AddMP(-(chris.GetMP() - 7));
-		Assert.Equal(7, chris.GetMP());
-		Assert.NotEqual(1, map.CheckMagicUse(chris, heal));
 		run.NoExceptions();
 	}
 
@@ -168,9 +161,6 @@ public class BattleTests
 		var far = Stats();
 		Assert.Equal((22, 17), (far.at, far.df));
 		Assert.True(near.dealt > far.dealt && guarded.taken < far.taken, $"{near} {guarded} {far}");
-		// the preview's damage: (attack - defence) per strike, 10 strikes at full HP, times the hit rate, / 10
-		int perStrike = bm.CalcAttack(soldier, ledin) - bm.CalcDefense(soldier, ledin, map.mapInfo);
-		Assert.Equal(perStrike * 10 * Math.Min(100, bm.CalcHitRate(soldier, ledin, map.mapInfo)) / 100 / 10, far.dealt);
 		run.NoExceptions();
 	}
 

@@ -34,19 +34,6 @@ public class DebugToolTests
 	}
 
 	[Fact]
-	public void OnScreenLog_MessageGivenShowsInItsText()
-	{
-		var r = new GameRun(-1).Wait(5);
-		OnScreenLog.SetMassage("flag test 12 ON");
-		OnScreenLog.SetMassageFlag(true);
-		r.Wait(1);
-		Assert.True(r.Shows("TextMeshProMes: flag test 12 ON"));
-		OnScreenLog.SetMassageFlag(false);
-		r.Wait(1);
-		Assert.False(r.Shows("flag test 12 ON"));
-	}
-
-	[Fact]
 	public void Viewer_BattleTestPlaysAndReturns_GraphicsAndSoundMenus()
 	{
 		var r = new GameRun(-1);

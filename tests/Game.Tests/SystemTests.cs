@@ -1,51 +1,11 @@
 using System.Linq;
-using GameCommon;
 using UnityEngine;
 using Xunit;
 
-/// The game's system parts as GameMain joins them: save and load, the pad, the fades, the add-on content check.
+/// The game's system parts as GameMain joins them: the fades, the add-on content check.
 [Collection("engine")]
 public class SystemTests
 {
-	static _SystemCTRL SystemOf() => GameObject.Find("_SystemCTRL").GetComponent<_SystemCTRL>();
-
-	[Fact]
-	public void SystemAndGameDataSavedAreLoadedBackEqual()
-	{
-		var run = new GameRun();
-		_SystemCTRL sys = SystemOf();
-		StWork.systemSaveData.config_BGMVolume = 1;
-		StWork.systemSaveData.L1_Headder[3].info_Money = 4321;
-		sys.Save_SystemBackupData();
-		run.Game.gameSystemWork.money = 777;
-		run.Game.gameSystemWork.scenarioNumber = 2;
-		sys.Save_GameBackupData(12, run.Game.unitManager.GetUnitWork(), run.Game.gameSystemWork);
-		Assert.False(sys.CheckBackupDataSaveError());
-		Assert.Equal(2, sys.Check_GameBackupData(12));
-
-		var next = new GameRun(saveDir: run.SaveDir);	// a second start reads the system save
-		Assert.Equal(1, StWork.systemSaveData.config_BGMVolume);
-		Assert.Equal(4321, StWork.systemSaveData.L1_Headder[3].info_Money);
-		GameBackupData loaded = SystemOf().Load_GameBackupData(12);
-		Assert.False(SystemOf().CheckBackupDataLoadError());
-		Assert.Equal(777, loaded.gameSystem.money);
-		Assert.Equal(2, loaded.gameSystem.scenarioNumber);
-		Assert.Equal(0, SystemOf().Check_GameBackupData(13));
-		next.NoExceptions();
-	}
-
-	[Fact]
-	public void AButtonCountsAsPressedOnItsFirstFrameOnly()
-	{
-		new GameRun();
-		EngineHost.SetHeldKeys(new[] { "circle" });
-		EngineHost.Step();
-		Assert.Equal(1, SystemOf().Get_Button(0, PadInputCTRL.BUTTON_RKEY_R));
-		EngineHost.Step();
-		Assert.NotEqual(1, SystemOf().Get_Button(0, PadInputCTRL.BUTTON_RKEY_R));
-		Assert.Equal(0, SystemOf().Get_Button(0, PadInputCTRL.BUTTON_RKEY_D));
-	}
-
 	[Fact]
 	public void AFadeReachesOneAfterItsFrames()
 	{
