@@ -1,6 +1,6 @@
 /// <summary>
-/// The player's platform account (Steam on PC). GameMain signs in first thing at start-up, before the
-/// trophies / achievements (PS4_Trophy over steam_) and the add-on contents are asked.
+/// プレイヤーのプラットフォームアカウント (PC では Steam)。GameMain は起動の最初にサインインし、その後で
+/// トロフィー / 実績 (steam_ を通す PS4_Trophy) と追加コンテンツを聞く。
 /// </summary>
 public static class AccountData
 {

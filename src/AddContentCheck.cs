@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// 追加コンテンツ確認 (scene object "AddContentCheck", StWork.addContentCTRL): asks the platform store whether
-/// each add-on content StWork.ADDCONTENTS_NUM_0..8 is owned. Get_ContentFlag: 1 owned (CONTENT_FLAG.DOWNLOAD), 0 not.
+/// 追加コンテンツ確認 (シーンオブジェクト "AddContentCheck"、StWork.addContentCTRL): 追加コンテンツ
+/// StWork.ADDCONTENTS_NUM_0..8 を持っているかプラットフォームのストアに聞く。Get_ContentFlag: 1 所持 (CONTENT_FLAG.DOWNLOAD)、0 なし。
 /// </summary>
 public class AddContentCheck : MonoBehaviour
 {

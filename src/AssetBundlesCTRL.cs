@@ -1,16 +1,16 @@
 using UnityEngine;
 
 /// <summary>
-/// アセットバンドル管理 (scene object "AssetBundlesCTRL", StWork.assetBundlesCTRL): the SpriteStudio 6 animations,
-/// the BGM of the chosen BGM type and the system voices, from StreamingAssets/AssetBundles/.
-/// The Load* calls are served on the next frame; GetLoadFlag() is 1 until then, 0 when idle.
+/// アセットバンドル管理 (シーンオブジェクト "AssetBundlesCTRL"、StWork.assetBundlesCTRL): SpriteStudio 6 のアニメ、
+/// 選んだ BGM タイプの BGM、システムボイスを StreamingAssets/AssetBundles/ から読む。
+/// Load* の要求は次のフレームで読む。それまで GetLoadFlag() は 1、空きなら 0。
 /// </summary>
 public class AssetBundlesCTRL : MonoBehaviour
 {
 	private const int AB_SPRITESTUDIO = 0;
 	private const int AB_SOUND_BGM = 1;
 	private const int AB_SOUND_SYSTEMVOICE = 2;
-	private static readonly string[] fileName = { "spritestudio", "sound_bgm", "sound_systemvoice" };	// BGM: + type
+	private static readonly string[] fileName = { "spritestudio", "sound_bgm", "sound_systemvoice" };	// BGM は + タイプ番号
 
 	private AssetBundle[] assetBundle = new AssetBundle[3];
 	private string[] loadRequest = new string[3];
@@ -27,7 +27,7 @@ public class AssetBundlesCTRL : MonoBehaviour
 
 	public void SetAssetBundle_BGM_Type(int type) { bgmType = type; }
 
-	/// <summary>The SpriteStudio bundle at once (the debug viewer waits for it in place).</summary>
+	/// <summary>SpriteStudio のバンドルをすぐ読む (デバッグビューアはその場で待つ)。</summary>
 	public void LoadAssetBundle()
 	{
 		Request(AB_SPRITESTUDIO, fileName[AB_SPRITESTUDIO]);
@@ -56,7 +56,7 @@ public class AssetBundlesCTRL : MonoBehaviour
 	public AssetBundle GetAssetBundle_Sound_BGM() { return assetBundle[AB_SOUND_BGM]; }
 	public AssetBundle GetAssetBundle_Sound_SystemVoice() { return assetBundle[AB_SOUND_SYSTEMVOICE]; }
 
-	// A bundle already loaded stays (Unity refuses to load the same bundle twice).
+	// 読み込み済みのバンドルはそのまま (Unity は同じバンドルを二度読めない)。
 	private void Request(int index, string file)
 	{
 		if (assetBundle[index] != null) return;

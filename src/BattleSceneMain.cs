@@ -119,7 +119,7 @@ public class BattleSceneMain : MonoBehaviour
 
     }
 
-    // debug viewer: plays the battle set up by SetDebug (debugMode), which needs no map units
+    // デバッグビューア: SetDebug (debugMode) で用意した戦闘を再生する。マップのユニットは要らない
     public int PlayBattleAnime(int scenemode)
     {
         return PlayBattleAnime(scenemode, null, null, null, battleSceneInfo);

@@ -1,9 +1,9 @@
 using GameCommon;
 
-// Constants the window code (Assets/Scripts/WindowManager.cs) reads; values from their use sites.
+// ウィンドウのコード (Assets/Scripts/WindowManager.cs) が読む定数。値は使う所から。
 internal static class StDefines
 {
-	// StData.APP_LOCATION: 0 Japan, 1 North America, 2/3 Chinese (HK) / TW (title menus _CH / _KR)
+	// StData.APP_LOCATION: 0 日本、1 北米、2/3 中国語 (香港) / 台湾 (タイトルメニュー _CH / _KR)
 	public const int APP_DISPLAY_AREA_JAPAN = 0;
 	public const int APP_DISPLAY_AREA_NA = 1;
 	public const int APP_DISPLAY_AREA_CHINESE_HONGKONG = 2;
@@ -15,22 +15,22 @@ internal static class StDefines
 	public const int LANGUAGE_CHINESETRADITIONAL = LanguageInspect.LANGUAGE_CHINESETRADITIONAL;
 	public const int LANGUAGE_KOREAN = LanguageInspect.LANGUAGE_KOREAN;
 
-	// config_ClassicMode: 0 classic, 1 new, 2 classic UI + new map, 3 new UI + classic map
+	// config_ClassicMode: 0 クラシック、1 新、2 クラシック UI + 新マップ、3 新 UI + クラシックマップ
 	public const int CLASSIC_SELECT_USE_CLASSIC = 0;
 	public const int CLASSIC_SELECT_USE_CLASSIC_WIDTH = 2;
 
-	// cursor keys as CursolMove passes them on (1 up, 2 down, 3 left, 4 right);
-	// the window code also passes HOLD (2) / DEC (1) as two-item counts of yes/no windows
+	// CursolMove が渡すカーソルキー (1 上、2 下、3 左、4 右)。
+	// ウィンドウのコードは HOLD (2) / DEC (1) を「はい / いいえ」ウィンドウの 2 項目の数としても渡す
 	public const int INPUT_KEY_COMMON_CURSOLDEC = 1;
 	public const int INPUT_KEY_COMMON_CURSOLHOLD = 2;
 	public const int INPUT_KEY_CHANGE_LEFT = 3;
 	public const int INPUT_KEY_CHANGE_RIGHT = 4;
 
-	// systemMessage cursor offsets: 0-1 two-choice, 2-4 three-choice, 5-6 long two-choice
+	// systemMessage のカーソルオフセット: 0-1 二択、2-4 三択、5-6 長い二択
 	public const int SYSTEM_MESSAGE_NORETURN = 2;
 	public const int SYSTEM_MESSAGE_REINPUT = 5;
 
-	// StData.infomationMessageData rows
+	// StData.infomationMessageData の行
 	public const int INFOMATION_MESSAGE_143 = 143;
 	public const int INFOMATION_MESSAGE_145 = 145;
 	public const int INFOMATION_MESSAGE_147 = 147;
@@ -38,7 +38,7 @@ internal static class StDefines
 	public const int INFOMATION_MESSAGE_149 = 149;
 	public const int INFOMATION_MESSAGE_175 = 175;
 
-	// battle information window: sides (BACK: every sprite), meters
+	// 戦闘情報ウィンドウ: 側 (BACK: すべてのスプライト)、メーター
 	public const int SIDE_TYPE_BACK = -1;
 	public const int SIDE_TYPE_LEFT = 0;
 	public const int SIDE_TYPE_RIGHT = 1;
@@ -51,18 +51,18 @@ internal static class StDefines
 	public const int UNIT_PLAYER_TYPE_ENEMY = GameData._PLAYER_ENEMY;
 	public const int UNIT_PLAYER_TYPE_ENEMY_B = GameData._PLAYER_ENEMYNPC;
 	public const int UNIT_CATEGORY_PARENT = GameData._TYPE_COMMANDER;
-	public const int MOVE_TYPE_MOVER = GameData._MOVE_SKY;		// flyers get no terrain bonus
-	public const int SCENE_ORDER_FIRST_ATTACK = 0;				// BattleSceneInfo.attackOrder: player side attacks
+	public const int MOVE_TYPE_MOVER = GameData._MOVE_SKY;		// 飛行は地形効果なし
+	public const int SCENE_ORDER_FIRST_ATTACK = 0;				// BattleSceneInfo.attackOrder: プレイヤー側が攻撃
 }
 
 internal static class InputCTRL
 {
-	public const int CURSOL_UNUSED = -1;		// InitCursolSelect unitindex: none
+	public const int CURSOL_UNUSED = -1;		// InitCursolSelect の unitindex: なし
 }
 
 internal static class GameStoryCreate
 {
-	// storyNumber range shown as chapters (as WindowManagerInterMission checks 1..30)
+	// 章として出す storyNumber の範囲 (WindowManagerInterMission が 1..30 を見るのと同じ)
 	public const int STORY_NUMBER_PROLOGUE = 1;
 	public const int STORY_NUMBER_EPILOGUE_9 = 30;
 }

@@ -1,9 +1,9 @@
 using GameCommon;
 
-// Indexes UnitCTRL passes to GetSkillEffect / GetItemEffect / GetMagicEffect and compares with moveType.
+// UnitCTRL が GetSkillEffect / GetItemEffect / GetMagicEffect に渡す番号と、moveType と比べる番号。
 internal static class TinyRPGData
 {
-	// GetSkillEffect(flag): the GameData._SKILL_* columns
+	// GetSkillEffect(flag): GameData._SKILL_* の列
 	public const int SKILL_STRING_COMMAND = GameData._SKILL_commandRange;
 	public const int SKILL_STRING_COMMAND_ATK = GameData._SKILL_commandAT;
 	public const int SKILL_STRING_COMMAND_DEF = GameData._SKILL_commandDF;
@@ -20,7 +20,7 @@ internal static class TinyRPGData
 	public const int SKILL_STRING_DEXTERITY = GameData._SKILL_dexterity;
 	public const int SKILL_STRING_AGILITY = GameData._SKILL_agility;
 
-	// GetItemEffect(flag): the GameData._ITEM_* columns
+	// GetItemEffect(flag): GameData._ITEM_* の列
 	public const int ITEM_STRING_COMMAND = GameData._ITEM_commandRange;
 	public const int ITEM_STRING_COMMAND_ATK = GameData._ITEM_commandAT;
 	public const int ITEM_STRING_COMMAND_DEF = GameData._ITEM_commandDF;
@@ -36,7 +36,7 @@ internal static class TinyRPGData
 	public const int ITEM_STRING_DEXTERITY = GameData._ITEM_dexterity;
 	public const int ITEM_STRING_AGILITY = GameData._ITEM_agility;
 
-	// magic buffer slots (unitWork.magicBuf[16]): 0-5 states, 6/7 attack, 8-14 the GameData._MAGICEFFECT_*EFF slots
+	// 魔法バッファの枠 (unitWork.magicBuf[16]): 0-5 状態、6/7 攻撃、8-14 GameData._MAGICEFFECT_*EFF の枠
 	public const int MAGIC_EFFECT_DATA_ATTACK = 6;
 	public const int MAGIC_EFFECT_DATA_ATTACK_TYPE = 7;
 	public const int MAGIC_EFFECT_DATA_AT = GameData._MAGICEFFECT_ATKEFF;

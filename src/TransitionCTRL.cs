@@ -1,15 +1,15 @@
 using UnityEngine;
 
 /// <summary>
-/// 画面切り替え (scene object "Transition", kept in StTransition.transitionCTRL): the screen fades and the
-/// "now loading / saving" animation. A fade runs FADE_TIME seconds (as the 1 second BGM fades that start with it);
-/// its time goes 0 to 1, then a fade-in leaves the screen clear (FADE_NONE) and a fade-out black (FADE_IDLE).
+/// 画面切り替え (シーンオブジェクト "Transition"、StTransition.transitionCTRL に持つ): 画面のフェードと
+/// 「ロード中 / セーブ中」のアニメ。フェードは FADE_TIME 秒 (同時に始まる BGM の 1 秒フェードと同じ)。
+/// 時間は 0 から 1 へ進み、終わるとフェードインは画面を表示 (FADE_NONE)、フェードアウトは黒 (FADE_IDLE) にする。
 /// </summary>
 public class TransitionCTRL : MonoBehaviour
 {
-	public const int TRANSITION_MAX = 4;	// fade layers (callers use 0)
+	public const int TRANSITION_MAX = 4;	// フェードのレイヤー数 (呼び出し側は 0 を使う)
 	public const float FADE_TIME = 1.0f;
-	public const string SIMPLE_SPRITE_FILE = "transition/loading";	// sprite sheet of the loading animation (+number)
+	public const string SIMPLE_SPRITE_FILE = "transition/loading";	// ロード中アニメのスプライトシート (+番号)
 	public const float SIMPLE_SPRITE_TIME = 1.0f;
 
 	public SimpleSpriteAnimeCTRL simpleSpriteAnimeCTRL;
@@ -26,7 +26,7 @@ public class TransitionCTRL : MonoBehaviour
 		DeleteSimpleSpriteAnime();
 	}
 
-	/// <summary>mode: StTransition.FADE_IN / FADE_OUT start a fade, FADE_NONE (clear) / FADE_IDLE (black) set the screen.</summary>
+	/// <summary>mode: StTransition.FADE_IN / FADE_OUT でフェード開始、FADE_NONE (表示) / FADE_IDLE (黒) で画面を設定。</summary>
 	public void SetTransitionAnime(int number, int mode)
 	{
 		transitionMode[number] = mode;
@@ -36,7 +36,7 @@ public class TransitionCTRL : MonoBehaviour
 	public float GetTransitionAnimeTime(int number) { return transitionTime[number]; }
 	public int GetTransitionAnimeMode(int number) { return transitionMode[number]; }
 
-	/// <summary>Shows the loading animation (number: its sprite set, -1 the usual one) with the word wordNumber of csv/GameWordList.</summary>
+	/// <summary>ロード中アニメを出す (number: スプライトの組、-1 は通常)。文字は csv/GameWordList の wordNumber 番。</summary>
 	public void SetSimpleSpriteAnime(int number, int wordNumber)
 	{
 		simpleSpriteAnimeCTRL.gameObject.SetActive(true);

@@ -6,9 +6,9 @@ using GameCommon;
 [System.Serializable]
 public class UnitCTRL {
 
-	// values of unitWork fields as the debug and title code name them
+	// デバッグとタイトルのコードが呼ぶ unitWork の値の名前
 	public enum EQUIP_ITEM_SLOT { SLOT_0, SLOT_1, SLOT_2 }	// itemEquip[]
-	public enum MoveState { START = 0 }	// moveState: 0 not yet moved
+	public enum MoveState { START = 0 }	// moveState: 0 まだ動いていない
 	public enum StateFlag { ALIVE = GameData._UNITSTATE_ONMAP }	// GetState()
 	public enum UnitCategory { CONTRACTOR = GameData._TYPE_COMMANDER, MERCENARY = GameData._TYPE_MERCENARY }
 	public enum UnitFaction { FRIEND = GameData._PLAYER_USER, ENEMY = GameData._PLAYER_ENEMY, OTHER = GameData._PLAYER_ENEMYNPC }

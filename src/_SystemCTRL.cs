@@ -3,13 +3,13 @@ using UnityEngine;
 using GameCommon;
 
 /// <summary>
-/// システム制御 (scene object "_SystemCTRL"): pad input over PadInputCTRL, and the system / game backup data
-/// over BackUpDataFunction. The int slot picks the file in GameData.savedataFileName (0 = system,
-/// 2/6 = quick save L1/L2, 10+n / 30+n = save slot n of L1/L2).
+/// システム制御 (シーンオブジェクト "_SystemCTRL"): パッド入力は PadInputCTRL、システム / ゲームのバックアップデータは
+/// BackUpDataFunction を通す。int の slot は GameData.savedataFileName のファイル (0 = システム、
+/// 2/6 = L1/L2 のクイックセーブ、10+n / 30+n = L1/L2 のセーブスロット n)。
 /// </summary>
 public class _SystemCTRL : MonoBehaviour
 {
-	// PadInputCTRL button numbers, by the symbols that the debug menu notes beside them (〇 confirm, × back)
+	// PadInputCTRL のボタン番号。名前はデバッグメニューが横に書く記号から (〇 決定、× 戻る)
 	public int BTN_FACE_LEFT = PadInputCTRL.BUTTON_RKEY_L;	// □
 	public int BTN_FACE_RIGHT = PadInputCTRL.BUTTON_RKEY_D;	// ×
 	public int BTN_FACE_DOWN = PadInputCTRL.BUTTON_RKEY_R;	// 〇
@@ -20,8 +20,8 @@ public class _SystemCTRL : MonoBehaviour
 	/// <summary>決定 / キャンセル</summary>
 	public enum ActionCode
 	{
-		KEY_B = PadInputCTRL.BUTTON_RKEY_D,	// × cancel
-		KEY_A = PadInputCTRL.BUTTON_RKEY_R,	// 〇 confirm
+		KEY_B = PadInputCTRL.BUTTON_RKEY_D,	// × キャンセル
+		KEY_A = PadInputCTRL.BUTTON_RKEY_R,	// 〇 決定
 	}
 
 	private BackUpDataFunction backupData;
@@ -29,7 +29,7 @@ public class _SystemCTRL : MonoBehaviour
 	private GameBackupData gameBackupData;
 	private GameBackupData gameBackupDataTmp;
 
-	//---- input
+	//---- 入力
 	public void Init_Joystick(int usedStickCount)
 	{
 		PadInputCTRL.Init_Joystick(usedStickCount);
@@ -44,8 +44,8 @@ public class _SystemCTRL : MonoBehaviour
 	public int Get_DigitalStick(int padNumber) { return PadInputCTRL.Get_DigitalStick(padNumber); }
 	public Vector3 Get_AnalogRStick(int padNumber) { return PadInputCTRL.Get_AnalogRStick(padNumber); }
 
-	//---- backup data
-	/// <summary>Opens the save folder and makes the first system data (all headers, default volumes).</summary>
+	//---- バックアップデータ
+	/// <summary>セーブフォルダを開き、最初のシステムデータを作る (全ヘッダ、音量の初期値)。</summary>
 	public void Init_SystemBackupData()
 	{
 		backupData = new BackUpDataFunction();
@@ -57,15 +57,15 @@ public class _SystemCTRL : MonoBehaviour
 		for (int i = 0; i < systemSaveData.L1_Headder.Length; i++) systemSaveData.L1_Headder[i] = new GameBackupHeadder();
 		for (int i = 0; i < systemSaveData.L2_Headder.Length; i++) systemSaveData.L2_Headder[i] = new GameBackupHeadder();
 		systemSaveData.config_SEVolume = systemSaveData.config_BGMVolume = systemSaveData.config_VoiceVolume = 3;
-		systemSaveData.config_LanguageType = -1;	// unset: the title asks for the language first (TitleMain mode 0)
+		systemSaveData.config_LanguageType = -1;	// 未設定: タイトルが最初に言語を聞く (TitleMain mode 0)
 		gameBackupData = new GameBackupData();
 		gameBackupData.flag = systemSaveData.flag;
 	}
 
-	/// <summary>Hands the system data over to BackUpDataFunction (the next save writes it).</summary>
+	/// <summary>システムデータを BackUpDataFunction に渡す (次のセーブで書かれる)。</summary>
 	public void Registration_SystemBackupData() { backupData.Input_SystemData(systemSaveData); }
 
-	/// <summary>Hands the live unit works and game system work over (the next save writes them).</summary>
+	/// <summary>今のユニットワークとゲームシステムワークを渡す (次のセーブで書かれる)。</summary>
 	public void Registration_GameBackupData(UnitWork[] unitWork, GameSystemWork gameSystemWork)
 	{
 		gameBackupData.unitWork = unitWork;
@@ -73,13 +73,13 @@ public class _SystemCTRL : MonoBehaviour
 		backupData.Input_GameData(gameBackupData);
 	}
 
-	/// <summary>Takes the loaded system data out of BackUpDataFunction.</summary>
+	/// <summary>ロードしたシステムデータを BackUpDataFunction から取り出す。</summary>
 	public void TakeOutSystemData() { backupData.Output_SystemData(ref systemSaveData); }
 
 	public SystemBackupData Get_SystemSaveData() { return systemSaveData; }
 	public GameBackupData Get_GameBackupDataTmp() { return gameBackupDataTmp; }
 
-	/// <summary>2 when the slot holds valid data, else 0.</summary>
+	/// <summary>スロットに正しいデータがあれば 2、なければ 0。</summary>
 	public int Check_SystemBackupData(int slot) { return backupData.Check_System(GameData.savedataFileName[slot]); }
 	public int Check_GameBackupData(int slot) { return backupData.Check_Game(GameData.savedataFileName[slot]); }
 
@@ -95,7 +95,7 @@ public class _SystemCTRL : MonoBehaviour
 
 	public void Load_SystemBackupData() { Run(false, () => backupData.Load_SystemData(GameData.savedataFileName[GameData._BACKUP_SYSTEM_DATA])); }
 
-	/// <summary>Loads the slot into a copy (Get_GameBackupDataTmp) that the caller restores from.</summary>
+	/// <summary>スロットをコピー (Get_GameBackupDataTmp) に読む。呼び出し側はそこから戻す。</summary>
 	public GameBackupData Load_GameBackupData(int slot)
 	{
 		Run(false, () => { backupData.Load_GameData(GameData.savedataFileName[slot]); backupData.Output_GameData(ref gameBackupDataTmp); });
@@ -107,7 +107,7 @@ public class _SystemCTRL : MonoBehaviour
 	public bool CheckBackupDataSaveError() { return backupData.IsSave_Err(); }
 	public bool CheckBackupDataLoadError() { return backupData.IsLoad_Err(); }
 
-	// A save or load runs at once on PC; a failure (no file, broken file, no disk) sets the error state 3.
+	// PC ではセーブ・ロードはその場で終わる。失敗 (ファイルなし、壊れたファイル、ディスクなし) はエラー状態 3。
 	private void Run(bool save, Action action)
 	{
 		int result = 0;
@@ -116,8 +116,8 @@ public class _SystemCTRL : MonoBehaviour
 		if (save) BackUpDataFunction.m_nSaveRunFlag = result; else BackUpDataFunction.m_nLoadRunFlag = result;
 	}
 
-	//---- sprites
-	/// <summary>A sprite of a sheet (sprite mode Multiple): "name_N" lives in the texture "name".</summary>
+	//---- スプライト
+	/// <summary>シート (Sprite Mode Multiple) の中のスプライト: "name_N" はテクスチャ "name" にある。</summary>
 	public Sprite Load_MultipleSprite(string path, string name)
 	{
 		foreach (Sprite sprite in Resources.LoadAll<Sprite>(path + name.Substring(0, name.LastIndexOf('_'))))
@@ -127,6 +127,6 @@ public class _SystemCTRL : MonoBehaviour
 		return null;
 	}
 
-	/// <summary>The sprite's name without its number, to load a sibling sprite by number.</summary>
+	/// <summary>番号を除いたスプライト名 (同じシートのスプライトを番号で読むため)。</summary>
 	public string Make_MultipleSpriteName(Sprite sprite) { return sprite.name.TrimEnd('0', '1', '2', '3', '4', '5', '6', '7', '8', '9'); }
 }

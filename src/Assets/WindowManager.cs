@@ -3,7 +3,7 @@ using UnityEngine;
 
 public partial class WindowManager : MonoBehaviour
 {
-	// InitializeMenuMode / DestroyMenu modes (0 is the debug boot selector)
+	// InitializeMenuMode / DestroyMenu のモード (0 はデバッグ起動セレクタ)
 	public enum menuState { TitleMenu = 10, InterMissionMenu = 20, MapMenu = 30, EndingMenu = 40 }
 
 	public void InitializeMenuMode(int mode)

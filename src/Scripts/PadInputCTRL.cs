@@ -84,13 +84,13 @@ public class PadInputCTRL
 	public const int BUTTON_OPTION = (9);
 	public const int BUTTON_L3 = (10);
 	public const int BUTTON_R3 = (11);
-	// button numbers by pad name (map debug); its directions are the right stick ("右スティック上下でこう目を変更します"),
-	// so that the map cursor (left stick / keys) stays still while the menu is used
+	// パッドの名前でのボタン番号 (マップデバッグ)。方向は右スティック (「右スティック上下でこう目を変更します」)。
+	// メニューを使う間、マップのカーソル (左スティック / キー) は動かない
 	public static class EachPadDefine
 	{
-		public const int A = BUTTON_RKEY_R;	// ○ confirm
-		public const int B = BUTTON_RKEY_D;	// × cancel
-		public const int D = BUTTON_RKEY_D;	// face button down
+		public const int A = BUTTON_RKEY_R;	// ○ 決定
+		public const int B = BUTTON_RKEY_D;	// × キャンセル
+		public const int D = BUTTON_RKEY_D;	// 右側の下のボタン
 		public const int L2 = BUTTON_L2;
 		public const int R2 = BUTTON_R2;
 		public const int START = BUTTON_START;

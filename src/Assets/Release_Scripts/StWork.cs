@@ -5,7 +5,7 @@ internal static class StWork
 	public static int ADDCONTENTS_NUM_0_DUMMY;
 	public static int ADDCONTENTS_NUM_1_FAST = 1;
 	public static int ADDCONTENTS_NUM_2_URUSHI = 2;
-	public static int ADDCONTENTS_NUM_2_RENROVIK = ADDCONTENTS_NUM_2_URUSHI;	// the same DLC (its art lives in charactor_renrovik/)
+	public static int ADDCONTENTS_NUM_2_RENROVIK = ADDCONTENTS_NUM_2_URUSHI;	// 同じ追加コンテンツ (絵は charactor_renrovik/ にある)
 	public static int ADDCONTENTS_NUM_3_BGM_SFC = 3;
 	public static int ADDCONTENTS_NUM_4_BGM_SS = 4;
 	public static int ADDCONTENTS_NUM_5_BGM_PS = 5;

@@ -2,7 +2,7 @@ namespace GameCommon
 {
 	public static class WorkValue
 	{
-		// index of the per-language name[] arrays (= LanguageInspect's language ids)
+		// 言語別の name[] 配列の添字 (= LanguageInspect の言語番号)
 		public enum LANGUAGE_TYPE
 		{
 			JPN = LanguageInspect.LANGUAGE_JAPAN,

@@ -501,7 +501,7 @@ namespace GameCommon {
 			"044",
 		};
 		
-		// battle-scene actions as indexes of the same table (SSP_UnitAnime_NameList)
+		// 戦闘シーンの動作を同じ表 (SSP_UnitAnime_NameList) の添字で
 		public enum SSP_UNIT_ANIME_ACTION {
 			SSP_UNIT_ANIME_IDLE = (int)SSP_UnitAnime.IDLE,
 			SSP_UNIT_ANIME_IDLE2 = (int)SSP_UnitAnime.BTL_IDLE,
@@ -513,7 +513,7 @@ namespace GameCommon {
 		};
 		public enum PlayerType { PLAYERTYPE_PLAYER = _PLAYER_USER, PLAYERTYPE_NPC_LEFT = _PLAYER_FRIENDNPC };
 		public enum UnitDataCategory { UDATA_CATEGORY_PLAYER = _TYPE_COMMANDER };
-		public static class LOADTYPE { public const int NO_BUSY = 0; }		// AssetBundlesCTRL.GetLoadFlag: 0 = idle
+		public static class LOADTYPE { public const int NO_BUSY = 0; }		// AssetBundlesCTRL.GetLoadFlag: 0 = 空き
 
 		public static string[]			savedataFileName = new string[]{
 			"LRSYSTEM",

@@ -1,4 +1,4 @@
-// Namespaces MelroroDebugDisp.cs names in its usings; nothing of them is used (they held the old battle/effect code).
+// MelroroDebugDisp.cs が using に書く名前空間。中身は使わない (古い戦闘 / エフェクトのコードがあった)。
 namespace BattleUnitInfo {}
 namespace BattleUnitParam {}
 namespace BattleUnitDraw {}

@@ -1,21 +1,21 @@
-// Enums TitleMain uses as (int)X.Y; values from how TitleMain and its neighbours use the same numbers.
+// TitleMain が (int)X.Y で使う列挙。値は TitleMain と周りのコードが同じ数を使う所から。
 
-// first argument of the window calls: SYSTEM_A = the system-message balloon mode of SetScenarioMessageWindow,
-// SYSTEM_B = the default cursor ("no") of SetMiniMessageSelect2, as the other scenes pass them
+// ウィンドウ呼び出しの第 1 引数: SYSTEM_A = SetScenarioMessageWindow のシステムメッセージ吹き出しモード、
+// SYSTEM_B = SetMiniMessageSelect2 の既定カーソル (「いいえ」)。他のシーンが渡す値と同じ
 public enum BALLOONCHARA { SYSTEM_B = 1, SYSTEM_A = 26 }
 
-// trial preset of Langrisser II: the route played before USEDATA_ID.BLACK (every route starts 1, 2, 3)
+// ラングリッサー II 体験版のプリセット: USEDATA_ID.BLACK の前に遊んだルート (どのルートも 1, 2, 3 から)
 public enum BLACK_ROUTE { NONE = 1, A = 2, B = 3 }
 
-// StDebug.bootOption values: EDITOR = the show build (99) that skips game select for a set scenario; 100 = trial
+// StDebug.bootOption の値: EDITOR = ゲーム選択を飛ばして決まったシナリオから始める展示版 (99)、100 = 体験版
 public enum BOOTOPTION { EDITOR = 99, TAIKEN_USEDATA1 = 100 }
 
-// pad buttons (PadInputCTRL.BUTTON_RKEY_D / _R): cancel ×, confirm ○
+// パッドのボタン (PadInputCTRL.BUTTON_RKEY_D / _R): キャンセル ×、決定 ○
 public enum BUTTON_OBJECT { CANCEL = PadInputCTRL.BUTTON_RKEY_D, CHOICE = PadInputCTRL.BUTTON_RKEY_R }
 
 public enum CHARA_FACE_ANIME { NONE = 0, ANIME = 1, MOVIE = 2 }
 
-// AddContentCheck.Get_ContentFlag result
+// AddContentCheck.Get_ContentFlag の結果
 public enum CONTENT_FLAG { DOWNLOAD = 1 }
 
 // GameSystemWork.sysData0_USEDLC
@@ -25,5 +25,5 @@ public enum LANGUAGE_TYPE { JAPANESE = LanguageInspect.LANGUAGE_JAPAN, ENGLISH =
 
 public enum PLAYERS { INDEX_0 = 0 }
 
-// scenario numbers: RED_1 = the first scenario (as InterMission checks info_ScenarioNumber == 1), BLACK = trial start
+// シナリオ番号: RED_1 = 最初のシナリオ (InterMission が info_ScenarioNumber == 1 を見るのと同じ)、BLACK = 体験版の開始
 public enum USEDATA_ID { RED_1 = 1, BLACK = 4 }

@@ -1,15 +1,15 @@
-// Constants and enums of the debug viewer (MelroroDebugDisp) that its pieces use.
+// デバッグビューア (MelroroDebugDisp) の各部が使う定数と列挙。
 public partial class MelroroDebugDisp
 {
 	const int PAD_NO = 0;
 
-	// sound effects (StSound numbers): cursor, enter a page, run an item, back
+	// 効果音 (StSound の番号): カーソル、ページに入る、項目を実行、戻る
 	static int SE_CHOICE = StSound.SE_CURSOL_S;
 	static int SE_DECIDE = StSound.SE_CHECK_OK_M;
 	static int SE_DIRECT = StSound.SE_CHECK_OK_L;
 	static int SE_CANCEL = StSound.SE_CANCEL_A;
 
-	// PadInputCTRL button numbers (directions through Get_ButtonRepeat2's stick/key mapping)
+	// PadInputCTRL のボタン番号 (方向は Get_ButtonRepeat2 のスティック / キーの割り当てを通す)
 	static class _PadInputCTRL
 	{
 		public const int BTN_UP = PadInputCTRL.BUTTON_ANALOG_UP;
@@ -31,7 +31,7 @@ public partial class MelroroDebugDisp
 		BUTTON_KEY_RIGHT = PadInputCTRL.BUTTON_KEY_RIGHT,
 	}
 
-	enum ENUM_CONTENTS { ENUM_CONTENTS_MAX = 9 }	// add-on contents: StWork.ADDCONTENTS_NUM_0..8
+	enum ENUM_CONTENTS { ENUM_CONTENTS_MAX = 9 }	// 追加コンテンツ: StWork.ADDCONTENTS_NUM_0..8
 	enum ENUM_PAINT_TYPE { STANDA, STANDB }			// StandData.StandPaintFlag[]
-	enum ENUM_URUSHI_VERSION { NORMAL }			// urushiFlag 0 (1: Urushihara art)
+	enum ENUM_URUSHI_VERSION { NORMAL }			// urushiFlag 0 (1: うるし原の絵)
 }

@@ -490,7 +490,7 @@ public class SpriteStudioCTRL : MonoBehaviour
 		FlagActive = true;
 	}
 
-	// an effect prefab: no animation table, it plays its own default animation
+	// エフェクトのプレハブ: アニメの表がなく、自分の既定のアニメを再生する
 	public void Initialize(GameObject sspobj)
 	{
 		Initialize(sspobj, null, 0);

@@ -2,15 +2,15 @@ using UnityEngine;
 using TMPro;
 
 // ----------------------------------------------
-// The information a map unit carries (prefab/UnitInfoCTRL; UnitManager puts one under each unit's sprite
-// object): the mercenary's cut-out stand picture, the HP meter, the level / HP-step number, the unit type and
-// status icons, the two selection cursors, and the battle-forecast HP meter with the unit-match icon.
+// マップユニットが持つ情報 (prefab/UnitInfoCTRL。UnitManager が各ユニットのスプライトオブジェクトの下に置く):
+// 傭兵の切り抜き立ち絵、HP メーター、レベル / HP 段階の数字、ユニットタイプと状態のアイコン、
+// 選択カーソル 2 つ、戦闘予測の HP メーターと相性アイコン。
 // ----------------------------------------------
 public class UnitInfoCTRL : MonoBehaviour
 {
-	static Sprite[] typeIconSprite;		// AnimationPartsCTRL.IconSpriteFilename[0]: unit type icons
-	static Sprite[] statusIconSprite;	// AnimationPartsCTRL.IconSpriteFilename[4]: status icons
-	// meter colours by UnitManager.ConvertUnitColorToInfomationColor: 0 player, 1 enemy, 2 ally
+	static Sprite[] typeIconSprite;		// AnimationPartsCTRL.IconSpriteFilename[0]: ユニットタイプのアイコン
+	static Sprite[] statusIconSprite;	// AnimationPartsCTRL.IconSpriteFilename[4]: 状態アイコン
+	// メーターの色 (UnitManager.ConvertUnitColorToInfomationColor): 0 プレイヤー、1 敵、2 友軍
 	static readonly Color[] meterColor = { new Color(0.3f, 0.5f, 1f, 1f), new Color(1f, 0.3f, 0.3f, 1f), new Color(0.3f, 0.9f, 0.3f, 1f) };
 
 	GameObject standOBJ;
@@ -22,7 +22,7 @@ public class UnitInfoCTRL : MonoBehaviour
 	GameObject levelTypeOBJ;
 	SpriteRenderer statusIcon;
 	GameObject[] cursolOBJ;
-	GameObject[] matchIconOBJ;		// [1] advantage, [2] disadvantage (UnitCTRL.CheckUnitTypeMatch)
+	GameObject[] matchIconOBJ;		// [1] 有利、[2] 不利 (UnitCTRL.CheckUnitTypeMatch)
 
 	int hpMax = 1;
 	int standColor;
@@ -33,7 +33,7 @@ public class UnitInfoCTRL : MonoBehaviour
 	int statusIconIndex;
 	float statusIconTimer;
 
-	// texturename: the cut-out picture of a mercenary (empty for a commander, drawn by its SpriteStudio unit only)
+	// texturename: 傭兵の切り抜き画像 (指揮官は空。SpriteStudio のユニットだけで描く)
 	public void Initialize(string texturename, int hp, int hpmax, int metercolor, int unittype)
 	{
 		Transform t = transform;
@@ -77,7 +77,7 @@ public class UnitInfoCTRL : MonoBehaviour
 	}
 
 	//---------------------------------------------------------------
-	// stand picture
+	// 立ち絵
 	public GameObject Get_UnitStandObject()
 	{
 		return standOBJ;
@@ -93,7 +93,7 @@ public class UnitInfoCTRL : MonoBehaviour
 		standRenderer.sortingOrder = order;
 	}
 
-	// the colour numbers of SpriteStudioCTRL.SSP_SetSpriteColor (UnitCTRL passes both the same one)
+	// 色番号は SpriteStudioCTRL.SSP_SetSpriteColor のもの (UnitCTRL は両方に同じ番号を渡す)
 	public void Set_UnitStandColor(int color)
 	{
 		standColor = color;
@@ -111,7 +111,7 @@ public class UnitInfoCTRL : MonoBehaviour
 	{
 		float b = standBlinkTimer % 2f;
 		b = (b < 1f) ? b / 2f : (2f - b) / 2f;
-		float g = (standColor % 10 == 1) ? 0.2f : 0.5f;		// x1: acted (grey)
+		float g = (standColor % 10 == 1) ? 0.2f : 0.5f;		// x1: 行動済み (灰色)
 		Color c = new Color(g + b, g + b, g + b, 1f);
 		if (standColor == 100) c = new Color(0.4f + b, 0.4f + b, 1f + b, 1f);
 		if (standColor == 110) c = new Color(b, 0.5f + b, b, 1f);
@@ -120,7 +120,7 @@ public class UnitInfoCTRL : MonoBehaviour
 	}
 
 	//---------------------------------------------------------------
-	// HP meters
+	// HP メーター
 	public void Set_MeterBar(int hp, int max)
 	{
 		hpMax = max;
@@ -160,7 +160,7 @@ public class UnitInfoCTRL : MonoBehaviour
 	}
 
 	//---------------------------------------------------------------
-	// level (or HP step 0-10) number; the "Lv" mark shows when it is the level
+	// レベル (または HP 段階 0-10) の数字。レベルのときは「Lv」マークを出す
 	public void Set_UnitLevel(int number)
 	{
 		levelText.text = number.ToString();
@@ -177,13 +177,13 @@ public class UnitInfoCTRL : MonoBehaviour
 		levelTypeOBJ.SetActive(flag);
 	}
 
-	// num: 0 the target mark, 1 the selected mark
+	// num: 0 対象マーク、1 選択マーク
 	public void Set_UnitSelectedCursolVisible(int num, bool flag)
 	{
 		cursolOBJ[num].SetActive(flag);
 	}
 
-	// iconlist: status icon numbers (UnitCTRL.MakeMagicEffectIconList), -1 ends; several take turns every second
+	// iconlist: 状態アイコン番号 (UnitCTRL.MakeMagicEffectIconList)、-1 で終わり。複数なら 1 秒ごとに切り替える
 	public void Set_UnitStatusIcon(int[] iconlist)
 	{
 		statusIconList = iconlist;
@@ -202,7 +202,7 @@ public class UnitInfoCTRL : MonoBehaviour
 
 	void Update()
 	{
-		if (standRenderer == null) return;		// a copy made by Instantiate (battle scene) is not initialized
+		if (standRenderer == null) return;		// Instantiate で作ったコピー (戦闘シーン) は初期化されない
 		if (standBlinkFlag >= 1 && standColor != 200)
 		{
 			standBlinkTimer += Time.deltaTime;

@@ -919,7 +919,7 @@ public partial class WindowManager : MonoBehaviour
 			titleSelectorUCTRL.SetActiveObjectParts(2, false);
 		}
 		
-		InitCursolSelect(54, 0, 3, select, 0, 3, 1,1,3, 0,1, 0, null, -1, 5);	// was 58 (the config cursor); TitleMain reads 54
+		InitCursolSelect(54, 0, 3, select, 0, 3, 1,1,3, 0,1, 0, null, -1, 5);	// 元は 58 (コンフィグのカーソル)。TitleMain は 54 を読む
 		SetCursolSENumber(54, StSound.SE_CURSOL_L);
 
 		SetCursolSelect(0, 54);

@@ -2,15 +2,15 @@ using UnityEngine;
 using GameCommon;
 
 // ----------------------------------------------
-// The epilogue's unit scenes (melroro/prefab/EndingUnitTheater, driven by EndingMain): a battle background
-// (battleBG/BGBack, BGFront, as BattleSceneMain loads them) scrolling by its move power, with the SpriteStudio
-// unit of the character the epilogue tells about marching on it.
-// Pattern (EndingData.bgNumber[1]): 0 the unit marches alone, 1 it faces enemy soldiers,
-// 2 the whole cast of the ending marches together and each leaves when its story ends.
+// エピローグのユニット場面 (melroro/prefab/EndingUnitTheater、EndingMain が動かす): 戦闘背景
+// (battleBG/BGBack、BGFront。BattleSceneMain と同じ読み方) を移動量でスクロールし、その上を
+// エピローグで語るキャラクターの SpriteStudio ユニットが行進する。
+// パターン (EndingData.bgNumber[1]): 0 ユニットが一人で行進、1 敵兵と向き合う、
+// 2 エンディングの全員で行進し、話が終わった者から去る。
 // ----------------------------------------------
 public class EndingUnitTheater : MonoBehaviour
 {
-	const int UNIT_MAX = 16;			// EndingMain's character slots
+	const int UNIT_MAX = 16;			// EndingMain のキャラクター枠
 	const int ENEMY_MAX = 3;
 	const int FADE_FRAMES = 30;
 	const float BG_WIDTH = 1920f;
@@ -44,7 +44,7 @@ public class EndingUnitTheater : MonoBehaviour
 	}
 
 	//---------------------------------------------------------------
-	// background: back / front battle BG numbers, scroll per frame
+	// 背景: 奥 / 手前の戦闘背景番号、1 フレームのスクロール量
 	public void Set_Bg(int back, int front, float movepower)
 	{
 		Destroy_Bg();
@@ -59,7 +59,7 @@ public class EndingUnitTheater : MonoBehaviour
 		GameObject prefab = Resources.Load<GameObject>(path + number.ToString("D3"));
 		if (prefab == null)
 		{
-			prefab = Resources.Load<GameObject>(path + "001");	// BattleSceneMain's default BG
+			prefab = Resources.Load<GameObject>(path + "001");	// BattleSceneMain の既定の背景
 		}
 		GameObject obj = Instantiate(prefab);
 		obj.transform.SetParent(transform, false);
@@ -75,7 +75,7 @@ public class EndingUnitTheater : MonoBehaviour
 	}
 
 	//---------------------------------------------------------------
-	// a character's scene: its unit (class as it ended the game), its voice line (-1 none), BG and pattern
+	// キャラクターの場面: ユニット (ゲーム終了時のクラス)、ボイス (-1 なし)、背景とパターン
 	public void Set_Theater(int index, int charaID, int classID, int talkID, int voice, int bg, int pattern)
 	{
 		End_Theater();
@@ -83,7 +83,7 @@ public class EndingUnitTheater : MonoBehaviour
 		Set_Bg(bg, bg, bgMovePower);
 		if (pattern == 2)
 		{
-			// the cast in EndingMain's order: one slot per run of entries of the same character
+			// EndingMain の順の全員: 同じキャラクターが続く項目ごとに 1 枠
 			int count = 0;
 			int last = -1;
 			for (int i = 0; i < endingData.Length && count < UNIT_MAX; i++)
@@ -117,7 +117,7 @@ public class EndingUnitTheater : MonoBehaviour
 		{
 			name = chara.animeFileName + "_" + clas.animeFileName;
 		}
-		unitSSP[slot] = Make_Unit(name, 0f, -1f);		// faces right, the way it marches
+		unitSSP[slot] = Make_Unit(name, 0f, -1f);		// 行進する向き (右) を向く
 		unitSSP[slot].SSP_AnimePlay((patternNumber == 1) ? (int)GameData.SSP_UNIT_ANIME_ACTION.SSP_UNIT_ANIME_IDLE2
 												 : (int)GameData.SSP_UNIT_ANIME_ACTION.SSP_UNIT_ANIME_MOVE, 1);
 		unitFadeCount[slot] = 0;
@@ -139,7 +139,7 @@ public class EndingUnitTheater : MonoBehaviour
 		return patternNumber;
 	}
 
-	// the unit of slot index fades out and leaves (its story has ended)
+	// index 枠のユニットがフェードアウトして去る (話が終わった)
 	public void Unit_FadeOutStart(int index)
 	{
 		if (unitSSP[index] != null)
@@ -149,7 +149,7 @@ public class EndingUnitTheater : MonoBehaviour
 	}
 
 	//---------------------------------------------------------------
-	// enemy soldiers of a pattern-1 scene, facing the unit
+	// パターン 1 の場面の敵兵 (ユニットの方を向く)
 	public void StartLoadEnemyUnit()
 	{
 		EndLoadEnemyUnit();
@@ -179,7 +179,7 @@ public class EndingUnitTheater : MonoBehaviour
 		if (bgFrontOBJ != null && patternNumber != 1)
 		{
 			bgScroll = (bgScroll + bgMovePower) % BG_WIDTH;
-			bgBackOBJ.transform.localPosition = new Vector3(-bgScroll / 2f, 0f, 0f);		// far layer: half speed
+			bgBackOBJ.transform.localPosition = new Vector3(-bgScroll / 2f, 0f, 0f);		// 奥のレイヤーは半分の速さ
 			bgFrontOBJ.transform.localPosition = new Vector3(-bgScroll, 0f, -1f);
 		}
 		for (int i = 0; i < UNIT_MAX; i++)
@@ -198,7 +198,7 @@ public class EndingUnitTheater : MonoBehaviour
 		}
 	}
 
-	// the units leave the stage
+	// ユニットが舞台から去る
 	public void End_Theater()
 	{
 		for (int i = 0; i < UNIT_MAX; i++)
@@ -209,7 +209,7 @@ public class EndingUnitTheater : MonoBehaviour
 		}
 	}
 
-	// the whole stage goes (units, enemies and background)
+	// 舞台をすべて片付ける (ユニット、敵、背景)
 	public void Destroy_Theater()
 	{
 		End_Theater();
