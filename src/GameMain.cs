@@ -3413,14 +3413,16 @@ public class GameMain : MonoBehaviour
                 break;
             case 1:
                 SelectGameSystemMode(1, 1);
-                assetBundlesCTRL.LoadAssetBundle(); StWork.spriteStudioAnimeAB = assetBundlesCTRL.GetAssetBundle_SpriteStudio(); // straight to the intermission: the SS6 bundle, as the debug selector's 210/220 load it
+                assetBundlesCTRL.LoadAssetBundle();	// インターミッション直行: デバッグセレクタの 210/220 と同じ SS6 バンドル
+                StWork.spriteStudioAnimeAB = assetBundlesCTRL.GetAssetBundle_SpriteStudio();
                 gameMode = 2000;
                 gameModeNext = 0;
                 gameModePhase = -1;
                 break;
             case 2:
                 SelectGameSystemMode(2, 1);
-                assetBundlesCTRL.LoadAssetBundle(); StWork.spriteStudioAnimeAB = assetBundlesCTRL.GetAssetBundle_SpriteStudio(); // straight to the intermission: the SS6 bundle, as the debug selector's 210/220 load it
+                assetBundlesCTRL.LoadAssetBundle();	// インターミッション直行: デバッグセレクタの 210/220 と同じ SS6 バンドル
+                StWork.spriteStudioAnimeAB = assetBundlesCTRL.GetAssetBundle_SpriteStudio();
                 gameMode = 2000;
                 gameModeNext = 0;
                 gameModePhase = -1;
