@@ -8,8 +8,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { if (EngineHost.LogEnabled) Console.Error.WriteLine(message); }
-		public static void LogWarning(object message) { if (EngineHost.LogEnabled) Console.Error.WriteLine("Warning: " + message); }
-		public static void LogError(object message) { if (EngineHost.LogEnabled) Console.Error.WriteLine("Error: " + message); }
 		public static void Break() { }
 	}
 
@@ -17,7 +15,6 @@ namespace UnityEngine
 	{
 		public static float deltaTime => 1f / 60f;
 		public static int frameCount { get; internal set; }
-		public static float time => frameCount / 60f;
 		public static float realtimeSinceStartup => frameCount / 60f;
 		public static float timeScale { get; set; } = 1f;
 	}

@@ -22,7 +22,7 @@ namespace UnityEngine
 		public FilterMode filterMode { get; set; }
 	}
 
-	public enum FilterMode { Point, Bilinear, Trilinear }
+	public enum FilterMode { Point }
 	public enum TextureFormat { ARGB32 = 5 }
 
 	public class Texture2D : Texture

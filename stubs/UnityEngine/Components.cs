@@ -1,10 +1,11 @@
-// Stand-in for the Unity engine: renderers, camera, animator, particles, text mesh, sorting group and tilemaps (no drawing).
+// Stand-in for the Unity engine and TextMeshPro: renderers, camera, animator, particles, text mesh, sorting group, tilemaps
+// and TextMeshPro's text (no drawing).
 using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum SpriteMaskInteraction { None, VisibleInsideMask, VisibleOutsideMask }
+	public enum SpriteMaskInteraction { None }
 
 	public class Renderer : Component
 	{
@@ -49,7 +50,6 @@ namespace UnityEngine
 		public float speed { get; set; } = 1f;
 		public RuntimeAnimatorController runtimeAnimatorController { get; set; }
 		public void Play(string stateName) => Play(stateName, -1, float.NegativeInfinity);
-		public void Play(string stateName, int layer) => Play(stateName, layer, float.NegativeInfinity);
 		public void Play(string stateName, int layer, float normalizedTime)
 		{
 			if (!float.IsNegativeInfinity(normalizedTime)) time = normalizedTime;
@@ -93,7 +93,6 @@ namespace UnityEngine.Tilemaps
 		readonly Dictionary<Vector3Int, Color> colors = new Dictionary<Vector3Int, Color>();
 		public void SetTile(Vector3Int position, TileBase tile) { if (tile == null) tiles.Remove(position); else tiles[position] = tile; }
 		public TileBase GetTile(Vector3Int position) => tiles.TryGetValue(position, out var t) ? t : null;
-		public T GetTile<T>(Vector3Int position) where T : TileBase => GetTile(position) as T;
 		public void ClearAllTiles() { tiles.Clear(); colors.Clear(); }
 		public void SetColor(Vector3Int position, Color color) => colors[position] = color;
 		public void BoxFill(Vector3Int position, TileBase tile, int startX, int startY, int endX, int endY)

@@ -70,7 +70,6 @@ namespace UnityEngine
 		public Transform transform => go?.transform;
 		public override string name { get => go?.name; set { if (go != null) go.name = value; } }
 		public T GetComponent<T>() => go.GetComponent<T>();
-		public Component GetComponent(Type type) => go.GetComponent(type);
 		internal virtual void Tick() { }
 	}
 
