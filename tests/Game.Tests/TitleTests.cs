@@ -57,7 +57,7 @@ public class TitleTests
 		At(r, 110);
 		Assert.True(r.Shows("Language Select"));
 		Keys(r, 110, "down", "circle");
-		Assert.Equal(1, StWork.selectLanguage);	// the second row is English
+		Assert.Equal(1, StWork.selectLanguage);	// 決定の行：既定の英語
 		At(r, 1100);
 		Keys(r, 2000, "circle");
 		Assert.True(r.Shows("sound: bgm55"));
@@ -68,6 +68,20 @@ public class TitleTests
 		r.Press("down").Press("down").Press("down").Press("circle");
 		Assert.True(EngineHost.QuitRequested);
 		r.NoExceptions();
+	}
+
+	[Fact]
+	public void FirstRunLanguage_JapanesePicked_TitleMenusInJapanese_NextRunStartsInIt()
+	{
+		var r = new GameRun();
+		Keys(r, 110, "left", "down", "circle");	// 英語→日本語にして、決定の行で決定
+		ToGameSelect(r, firstRun: false);
+		Assert.True(r.Shows("オプション") && r.Shows("ラングリッサーIをプレイします"));
+
+		var r2 = new GameRun(0, r.SaveDir);
+		ToGameSelect(r2, firstRun: false);	// 言語選択なしで始まる
+		Assert.True(r2.Shows("オプション") && r2.Shows("ラングリッサーIをプレイします"));
+		r2.NoExceptions();
 	}
 
 	[Fact]

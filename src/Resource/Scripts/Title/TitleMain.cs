@@ -368,16 +368,19 @@ public class TitleMain : MonoBehaviour
 		case 110:
 			wk = windowManager.CursolMove(50, 50, 0); // 言語選択メニューウィンドウを、カーソルのみ動かす
 
-			if (push2Button == 1)
+			if (push2Button == 1 && windowManager.GetCursolWork(50, 1) == 1) // 決定の行で、左右で選んだ言語に決める（モード2800と同じ）
 			{
-				wk = windowManager.GetCursolWork(50, 1);
-				StWork.selectLanguage = wk;
-				systemSaveData.config_LanguageType = wk;
+				wk = StWork.selectLanguage;
+				systemSaveData.config_LanguageType = (wk == (int)LANGUAGE_TYPE.JAPANESE) ? wk : (int)LANGUAGE_TYPE.ENGLISH; // 選択済みの印（日本語以外は英語扱い）
+				systemSaveData.editor_Config_PAD2 = 1;
+				systemSaveData.editor_Config_PAD3 = wk;
+				windowManager.ChangeLanguage();
 				soundCTRL.Audio_PlaySE(StSound.SE_CHECK_OK_S);
 				gameTitleMode = 120;
 			}
 			break;
 		case 120:
+			_sysCTRL.Save_SystemBackupData();
 			windowManager.CloseLanguageSelect();
 			gameTitleMode = 1000;
 			break;
