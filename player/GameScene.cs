@@ -46,6 +46,7 @@ public static class GameScene
 		EngineHost.SetLinkArrayLength(typeof(MapDamageNumber), "Sp", 70);	// prefab battle numbers: 10 digits per sprite type, 7 drop types (its header)
 		foreach (string f in new[] { "FontWidth", "MaxFrame", "DropTransY", "DropTransX", "DropScaleY", "DropScaleX", "DropColorA" }) EngineHost.SetLinkArrayLength(typeof(MapDamageNumber), f, 7);
 		EngineHost.SetClipLength("result_lose", 6f);	// the game-over clip outlasts the 1 s fade that starts at 80% of it; the map waits for both
+		EngineHost.SetClipLength("Logo_EN(Clone)", 2f);	// メーカーロゴは1秒のフェードインより長く、その間の決定でタイトルへ進める
 		EngineHost.SetLinkEmpty(typeof(AnimationPartsCTRL), "animationOBJ");	// prefab/AnimationPartsCTRL: set by its Initialize
 		if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("USERPROFILE")))
 			Environment.SetEnvironmentVariable("USERPROFILE", Path.GetFullPath("save"));
