@@ -89,7 +89,7 @@ namespace UnityEngine.Tilemaps
 
 	public class Tilemap : Component
 	{
-		readonly Dictionary<Vector3Int, TileBase> tiles = new Dictionary<Vector3Int, TileBase>();
+		internal readonly Dictionary<Vector3Int, TileBase> tiles = new Dictionary<Vector3Int, TileBase>();
 		readonly Dictionary<Vector3Int, Color> colors = new Dictionary<Vector3Int, Color>();
 		public void SetTile(Vector3Int position, TileBase tile) { if (tile == null) tiles.Remove(position); else tiles[position] = tile; }
 		public TileBase GetTile(Vector3Int position) => tiles.TryGetValue(position, out var t) ? t : null;

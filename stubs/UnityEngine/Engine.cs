@@ -40,6 +40,9 @@ namespace UnityEngine
 			foreach (var go in Engine.HierarchyOrder())
 				foreach (var c in go.comps)
 					if (c is AudioSource a && a.isPlaying) lines.Add("sound: " + a.PlayingClipName);
+			foreach (var go in Engine.HierarchyOrder())	// 表示中でタイルのあるタイルマップ（移動・攻撃範囲など）とタイル数
+				foreach (var c in go.comps)
+					if (go.activeInHierarchy && c is Tilemaps.Tilemap map && map.tiles.Count > 0) lines.Add(Engine.PathOf(go) + ": [tilemap] " + map.tiles.Count + " tiles");
 			return lines;
 		}
 	}
