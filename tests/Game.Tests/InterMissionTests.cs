@@ -194,6 +194,18 @@ public class InterMissionTests
 	}
 
 	[Fact]
+	public void DebugScenarioSelect_JumpBeyondTheTreeThenCommander()
+	{
+		// left from 0 wraps to 60, past the tree (scenarioInfoData row, the hero's unitList row)
+		var r = Keys(new GameRun(-1), "wait 120; circle; wait 300; R3; wait 20; left; wait 5; circle; wait 200");
+		Assert.Equal(60, Work(r).scenarioNumber);
+		Assert.True(r.Shows("TMP_ScenarioName: 　<cspace=2em>Intercepting the Empire"), r.Screen);
+		Keys(r, "circle; wait 130");
+		Assert.True(r.Shows("OfficerList(Clone)/List/OfficerName/TMP_Name: <cspace=0.5em>Ledin"), r.Screen);
+		r.NoExceptions();
+	}
+
+	[Fact]
 	public void Sortie_HandsTheScenarioToTheMap()
 	{
 		var r = Keys(new GameRun(1), Start + "; triangle; wait 20; circle; wait 20; circle");	// the sortie dialog opens on "yes"

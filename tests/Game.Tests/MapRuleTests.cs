@@ -73,6 +73,21 @@ public class MapRuleTests
 		run.NoExceptions();
 	}
 
+	[Fact]
+	public void HurtTroopBesideItsCommanderRecoversAtItsPhaseStart()
+	{
+		var run = ToFreeCursol();
+		var units = run.Game.unitManager;
+		UnitCTRL digos = Unit(run, units.GetCharactorNumber("ディゴス"));
+		UnitCTRL troop = Enumerable.Range(0, digos.GetUnitMemberCount()).Select(i => units.GetUnitCTRL(digos.GetUnitChild(i))).First(u => digos.CalcUnitDistance(u) <= 1);
+		troop.AddHP(-troop.GetHP_MAX(1) / 2);
+		int hp = troop.GetHP();
+		run.Wait(30).Press("triangle").Wait(30).Press("triangle").Wait(20).Press("circle");	// end turn: the enemy phase starts with magic 20
+		run.Until(() => StWork.gameSystemWork.gamePhase == 2, 600);
+		Assert.Equal(hp + troop.GetHP_MAX(1) * 20 / 100, troop.GetHP());
+		run.NoExceptions();
+	}
+
 	// the event the script starts, or -1
 	static int Fired(MapMain map, int timing) => map.EventCheck(timing) == 10 ? map.eventData[StWork.gameSystemWork.scriptNumber - 1].eventNumber : -1;
 

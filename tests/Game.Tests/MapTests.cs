@@ -69,6 +69,21 @@ public class MapTests
 	}
 
 	[Fact]
+	public void CampaignTwoHiresTroopsOntoTheirTiles()
+	{
+		var run = new GameRun(2).Wait(240).Press("triangle").Wait(10).Press("circle").Wait(30).Press("circle");
+		run.Until(() => run.Shows("TMP_MoneyNum: 5000"), 1500).Wait(10);
+		UnitCTRL elwin = run.Game.unitManager.unitCTRL[0];
+		run.Press("circle").Wait(20);
+		for (int i = 0; i < 3 && !run.Shows("HireSoldirDialog"); i++) run.Press("circle").Wait(20);
+		run.Press("right").Wait(10).Press("right").Wait(10).Press("circle").Wait(20);	// Elwin: two Soldiers
+		Assert.Equal((5000 - 2 * 60, 2), (Money(run), elwin.GetMercenaryCount()));
+		UnitCTRL troop = run.Game.unitManager.GetUnitCTRL(elwin.GetUnitChild(0));
+		Assert.Equal((13, 25), (troop.GetMapPosX(), troop.GetMapPosY()));	// unitList2's m0 tile
+		run.NoExceptions();
+	}
+
+	[Fact]
 	public void FormationChangeSwapsTwoCommanders()
 	{
 		var run = ToStandby();
