@@ -3717,6 +3717,8 @@ public class GameMain : MonoBehaviour
                         break;
                     case -99:
                         SelectGameSystemMode(1, 1);
+                        assetBundlesCTRL.LoadAssetBundle();	// ＴＧＳ版: 起動オプション 1/2 と同じ SS6 バンドル
+                        StWork.spriteStudioAnimeAB = assetBundlesCTRL.GetAssetBundle_SpriteStudio();
                         gameSystemWork.gameSelect = 1;
                         gameSystemWork.scenarioNumber = 60;
                         gameMode = 1500;
