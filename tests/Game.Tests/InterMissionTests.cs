@@ -105,6 +105,7 @@ public class InterMissionTests
 	{
 		var r = Keys(new GameRun(1), Start + "; " + Shop);
 		Assert.True(r.Shows("Mithril Sword") && !r.Shows("TMP_Name: Langrisser"), r.Screen);	// shop 1_1 of csv/shopData
+		Assert.True(r.Shows("TMP_StatusName: ATK") && r.Shows("TMP_AfterNum: <color=#40A0FF>↑38</color>"), r.Screen);	// Ledin's ATK 33 with a Long Sword
 		Keys(r, "circle; wait 20; " + Yes);
 		Assert.Equal(4700, Work(r).money);
 		Assert.Equal(1, r.Game.unitManager.GetItemStock(Item(r, "ロングソード")));
