@@ -152,7 +152,7 @@ public class InterMissionTests
 		var r = Keys(new GameRun(-1), "wait 120; circle; wait 300; R3; wait 20; right; right; wait 5; circle; wait 200; cross; wait 20");
 		Assert.Equal(2, Work(r).scenarioNumber);
 		Keys(r, Down(2) + "; circle; wait 130; up; wait 20; circle; wait 20");
-		Assert.True(r.Shows("Replay from"), r.Screen);
+		Assert.True(r.Shows("Replay from") && r.Shows("Window3/Choice0/TMP_Choice: Yes") && r.Shows("Window3/Choice1/TMP_Choice: No"), r.Screen);
 		Keys(r, Yes + "; wait 200");
 		Assert.Equal(1, Work(r).scenarioNumber);
 		Assert.Equal(1000, Mode(r));
