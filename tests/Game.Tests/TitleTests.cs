@@ -85,6 +85,17 @@ public class TitleTests
 	}
 
 	[Fact]
+	public void ShowBuild_TitleStartGoesToScenario60sIntermission()
+	{
+		var r = new GameRun(99);
+		Keys(r, 110, "down", "circle");
+		Keys(r, 2000, "circle");	// タイトル → GameMain -99 → シナリオ60のインターミッション
+		r.Until(() => r.Game.gameMode == 2200, 600).Wait(60);
+		Assert.True(r.Shows("Intercepting the Empire"));
+		r.NoExceptions();
+	}
+
+	[Fact]
 	public void ModFile_ReplacesAnItem()
 	{
 		string dir = Path.Combine(Path.GetTempPath(), "lgr-tests", Guid.NewGuid().ToString("N")), cwd = Environment.CurrentDirectory;
