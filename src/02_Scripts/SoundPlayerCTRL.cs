@@ -1191,7 +1191,7 @@ public class SoundPlayerCTRL : MonoBehaviour
     {
         int num = bgmNumber;
 
-        bgmNumber = 0;
+        bgmNumber = -1;
         Audio_PlayBGM(num);
     }
 
