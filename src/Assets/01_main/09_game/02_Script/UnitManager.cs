@@ -3111,6 +3111,7 @@ public class UnitManager : MonoBehaviour
                 
                 for (k = i; k < scenarioUnitListCount; k++)
                 {
+                    if (scenarioUnitList[k].scenarioNumber != scenarionumber) continue;
                     if (scenarioUnitList[k].callNumber != callnumber) break;
                     
                     charaID = scenarioUnitList[k].charactorID;
