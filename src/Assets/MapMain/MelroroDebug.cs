@@ -1688,6 +1688,10 @@ public class MelroroDebug : MonoBehaviour
                             }
                             myData.EventScriptIndex = myData.EventScriptMin;
                             myData.m_nMapDebugSubIndex = 0;
+                            if( myData.EventScriptCount == 0 )
+                            {
+                                myData.m_nMapDebugPhase = (int)DEBUG_MENU_ENUM.My_DEBUG_MENU;
+                            }
                         }
                         break;
                     case 8 :
