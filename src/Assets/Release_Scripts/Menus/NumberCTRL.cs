@@ -89,11 +89,12 @@ public class NumberCTRL : MonoBehaviour
 	{
 		if (!flag)
 		{
-			numImage[0].enabled = false;
-			numImage[1].enabled = false;
-			if (numImage[2] != null)
+			for (int i = 0; i < numImage.Length; i++)
 			{
-				numImage[2].enabled = false;
+				if (numImage[i] != null)
+				{
+					numImage[i].enabled = false;
+				}
 			}
 		}
 		else
