@@ -401,14 +401,14 @@ public class BackUpDataFunction : MonoBehaviour
                 using (FileStream fs = new FileStream(_Name, FileMode.Open, FileAccess.Read))
                 {
                     //バイナリファイルを読み込む
-                    fs.Read(write_buf1, 0, datasize1);
+                    write_buf1 = new byte[fs.Length];
+                    fs.Read(write_buf1, 0, write_buf1.Length);
                 }
 
                 byte[] plain0 = Rfc_DeAESlize(write_buf1);
-                for(int i = 0; i < src.Length; i++)
-                {
-                    src[i] = plain0[i];
-                }
+                ms.SetLength(0);
+                ms.Write(plain0, 0, plain0.Length);
+                ms.Position = 0;
 
                 //デシリアライズ
                 GameCommon.SystemBackupData savedata = (GameCommon.SystemBackupData)bf.Deserialize(ms);
@@ -455,14 +455,14 @@ public class BackUpDataFunction : MonoBehaviour
                 using (FileStream fs = new FileStream(_Name, FileMode.Open, FileAccess.Read))
                 {
                     //バイナリファイルを読み込む
-                    fs.Read(write_buf1, 0, datasize1);
+                    write_buf1 = new byte[fs.Length];
+                    fs.Read(write_buf1, 0, write_buf1.Length);
                 }
 
                 byte[] plain0 = Rfc_DeAESlize(write_buf1);
-                for (int i = 0; i < src.Length; i++)
-                {
-                    src[i] = plain0[i];
-                }
+                ms.SetLength(0);
+                ms.Write(plain0, 0, plain0.Length);
+                ms.Position = 0;
 
                 //デシリアライズ
                 GameCommon.GameBackupData savedata = (GameCommon.GameBackupData)bf.Deserialize(ms);
@@ -570,14 +570,14 @@ public class BackUpDataFunction : MonoBehaviour
             using (FileStream fs = new FileStream(_Name, FileMode.Open, FileAccess.Read))
             {
                 //バイナリファイルを読み込む
-                fs.Read(write_buf1, 0, datasize1);
+                write_buf1 = new byte[fs.Length];
+                fs.Read(write_buf1, 0, write_buf1.Length);
             }
 
             byte[] plain0 = Rfc_DeAESlize(write_buf1);
-            for(int i = 0; i < src.Length; i++)
-            {
-                src[i] = plain0[i];
-            }
+            ms.SetLength(0);
+            ms.Write(plain0, 0, plain0.Length);
+            ms.Position = 0;
 
             //デシリアライズ
             MySystemBackupData = (GameCommon.SystemBackupData)bf.Deserialize(ms);
@@ -610,14 +610,14 @@ public class BackUpDataFunction : MonoBehaviour
             using (FileStream fs = new FileStream(_Name, FileMode.Open, FileAccess.Read))
             {
                 //バイナリファイルを読み込む
-                fs.Read(write_buf1, 0, datasize1);
+                write_buf1 = new byte[fs.Length];
+                fs.Read(write_buf1, 0, write_buf1.Length);
             }
 
             byte[] plain0 = Rfc_DeAESlize(write_buf1);
-            for(int i = 0; i < src.Length; i++)
-            {
-                src[i] = plain0[i];
-            }
+            ms.SetLength(0);
+            ms.Write(plain0, 0, plain0.Length);
+            ms.Position = 0;
 
             //デシリアライズ
             MyGameBackupData = (GameCommon.GameBackupData)bf.Deserialize(ms);
