@@ -65,6 +65,7 @@ public class BattleEffectManager : MonoBehaviour
                 battleOBJ.transform.localScale = Scale;
                 Delay = _Delay;
                 Count = _Count;
+                if (Delay <= 0) battleOBJ.SetActive(true);
             }
         }
         public void MyUpdata()
