@@ -1039,8 +1039,8 @@ public partial class MapMain : MonoBehaviour
                         this.moveCounter = 1;
 
                         // Xボタン → 倍速
-                        procPosX = this._sysCTRL.Get_Button(0, 7);
-                        if (procPosX != 0)
+                        iii = this._sysCTRL.Get_Button(0, 7);
+                        if (iii != 0)
                         {
                             this.moveTime = 1;
                         }
