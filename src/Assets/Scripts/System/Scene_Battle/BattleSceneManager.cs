@@ -709,7 +709,7 @@ public class BattleSceneManager
         // ダメージの算出方法(魔法の防御力でしか計算しない)
         ret = (int)(m_def * StData.MAGIC_DAMAGE_DEFENSE_MULTIPLY);
 
-        ret = m_def + (m_def * mapdef / 100);
+        ret = ret + (ret * mapdef / 100);
 
         Debug.Log("[ ★ magic damage test ] CalcMagicDefense : mdf=" + m_def + " / mapeff=" + mapdef + " / result=" + ret);
 
