@@ -760,10 +760,10 @@ public partial class WindowManager : MonoBehaviour
         }
         else
         {
-            battleInfomationCTRL.SetActiveObjectParts(6, true);
-            battleInfomationCTRL.SetActiveObjectParts(7, true);
-            battleInfomationCTRL.SetActiveObjectParts(8, false);
-            battleInfomationCTRL.SetActiveObjectParts(9, false);
+            battleInfomationCTRL.SetActiveObjectParts(6, false);
+            battleInfomationCTRL.SetActiveObjectParts(7, false);
+            battleInfomationCTRL.SetActiveObjectParts(8, true);
+            battleInfomationCTRL.SetActiveObjectParts(9, true);
         }
 
 
