@@ -453,7 +453,7 @@ public class TalkWindowCTRL : MonoBehaviour
                     loop = messageIndex;
                     if (StData.eventMessageList.messageData[loop].position >= 0 && StData.eventMessageList.messageData[loop].position <= 3)
                     {
-                        pos = StData.eventMessageList.messageData[loop].position & 1;
+                        pos = 0;
                         SetActiveFaceObject(pos, true);
                     }
                     if (StData.eventMessageList.messageData[loop].voiceFileName.Length > 4)
@@ -552,7 +552,7 @@ public class TalkWindowCTRL : MonoBehaviour
                     else
                     {
                         // 表示用
-                        if (textCount < StData.eventMessageList.messageData[loop].message[StWork.selectLanguage].Length)
+                        if (textCount <= StData.eventMessageList.messageData[loop].message[StWork.selectLanguage].Length)
                         {
                             work = StData.eventMessageList.messageData[loop].message[StWork.selectLanguage].Substring(0, textCount);
                             SetMessageTEXT(work);

@@ -53,6 +53,7 @@ public class EndingTests
 		// the in-map debug menu: Yamada's menu -> unit cheats -> god's thunder at level 3: the enemy commanders fall
 		DebugToolTests.Keys(r, "start", "rdown", "circle", "rdown", "circle", "rdown", "circle", "rdown", "rdown", "circle", "rleft", "circle");
 		r.Until(() => r.Shows("Let us hurry on"), 400);	// event 21: all enemies down -> words, victory, ending 0
+		r.Until(() => r.Shows("Let us hurry on.</size>"), 30);	// the words type out to their last character
 		for (int i = 0; i < 4 && r.Shows("TextMeshPro_name: Ledin"); i++) r.Wait(30).Press("circle");
 		r.Until(() => r.Game.gameMode == 5200, 600);
 		Assert.Equal(0, r.Game.gameSystemWork.endingNumber);
