@@ -69,7 +69,7 @@ public class TileMapCTRL : MonoBehaviour
     }
     public void TileMap_SetTileBoxFill(int BGnumber,int tileindex,int xs,int ys,int xe,int ye){
         if(BGnumber>=tileMapCount)return;
-        grid[BGnumber].BoxFill(new Vector3Int(xs,-ys,0),tile[tileindex],xs,-ys,xe,-ye);
+        grid[BGnumber].BoxFill(new Vector3Int(xs,-ys,0),tile[tileindex],xs,-ye,xe,-ys);
         return;
     }
     public void TileMap_SetColor(int BGnumber,int x,int y,Color color){
@@ -77,8 +77,8 @@ public class TileMapCTRL : MonoBehaviour
         grid[BGnumber].SetColor(new Vector3Int(x,-y,0),color);
     }
     public void TileMap_SetColoredTile(int BGnumber,int tileindex,int x,int y,Color color){
-        SetTile(BGnumber,tileindex,x,-y);
-        TileMap_SetColor(BGnumber,x,-y,color);
+        SetTile(BGnumber,tileindex,x,y);
+        TileMap_SetColor(BGnumber,x,y,color);
     }
 
     public void ClearAllTiles(int BGnumber){
