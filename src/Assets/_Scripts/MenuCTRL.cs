@@ -381,6 +381,11 @@ public class MenuCTRL : MonoBehaviour
 
 								for( i=0; i<itemCount; i++ )
 								{
+									if( menuItemCTRL[i] == null )
+									{
+										continue;
+									}
+
 									if( menuItemCTRL[i].Get_SubMenuGroup() == groupIndex )
 									{
 										menuItemCTRL[i].Set_MenuItemMove( 1, 16.0f, 0 );
@@ -478,7 +483,8 @@ public class MenuCTRL : MonoBehaviour
 
 							for( i=0; i<itemCount; i++ )
 							{
-								if( menuItemCTRL[i].Get_SubMenuFlag() != groupIndex )
+								if( ( menuItemCTRL[i] == null )
+								 || ( menuItemCTRL[i].Get_SubMenuFlag() != groupIndex ) )
 								{
 									continue;
 								}
@@ -495,6 +501,11 @@ public class MenuCTRL : MonoBehaviour
 
 								for( i=0; i<itemCount; i++ )
 								{
+									if( menuItemCTRL[i] == null )
+									{
+										continue;
+									}
+
 									hitFlag = menuItemCTRL[i].Get_SubMenuGroup();
 
 									if( hitFlag == groupNew )
@@ -674,7 +685,7 @@ public class MenuCTRL : MonoBehaviour
 
 								if( spriteRenderer != null )
 								{
-									spriteRenderer.sprite = Resources.Load<Sprite>( "menulist/" + _sysCTRL.Make_MultipleSpriteName( spriteRenderer.sprite ) + cursolPos );
+									spriteRenderer.sprite = Resources.Load<Sprite>( "menulist/" + _sysCTRL.Make_MultipleSpriteName( spriteRenderer.sprite ) + moveFlag );
 								}
 
 								Audio_PlaySE( 0 );
@@ -687,7 +698,7 @@ public class MenuCTRL : MonoBehaviour
 
 						case 1:
 							{
-								i = menuItemCTRL[ cursolPos ].Get_ItemNumber();
+								i = menuItemCTRL[ moveFlag ].Get_ItemNumber();
 
 								cursolOBJ[ 0 ].transform.localPosition = menuItemCTRL[ moveFlag ].transform.localPosition;
 
