@@ -128,7 +128,7 @@ public class GameLogic
             },
             {
                 0,
-                -1
+                1
             }
         }
         ;
@@ -1529,7 +1529,7 @@ public class GameLogic
         int local_wk34 = unitmove * 100;
         this.sw_xp = local_wk08;
         this.sw_yp = local_wk10;
-        this.sw_smap[local_wk10, local_wk08].move += -320 + local_wk34;
+        this.sw_smap[local_wk10, local_wk08].move += -3200 + local_wk34;
         local_wk13 = 255;
         local_wk12 = 1;
         while ( local_wk12 == 1 ) {
