@@ -814,7 +814,7 @@ public class MagicSceneMain : MonoBehaviour
 				// 攻撃魔法の集計
 				// +50 ...  +50 を一行で表示する。
 
-				if( m_MagicData.TargetEffectObj[0] != null )    // (すでに処理は進んでいるが、プログラムは状態変更してないはず
+				if( m_MagicData.TagetCount > 0 && m_MagicData.TargetEffectObj[0] != null )    // (すでに処理は進んでいるが、プログラムは状態変更してないはず
 				{
 					if ( ckflag )
 					{
@@ -931,6 +931,8 @@ public class MagicSceneMain : MonoBehaviour
 			{
 				Destroy(m_MagicData.TargetEffectObj[i]);
 				m_MagicData.TargetEffectObj[i] = null;
+				Destroy(m_MagicData.TargetEffectEtcObj[i]);
+				m_MagicData.TargetEffectEtcObj[i] = null;
 			}
 			// 上記以外のエフェクト削除
 			m_MagicData.TargetEffectObj = null;
