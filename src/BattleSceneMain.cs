@@ -517,9 +517,9 @@ public class BattleSceneMain : MonoBehaviour
                 int mapX = battleSceneInfo.mapPosX;
                 int mapY = battleSceneInfo.mapPosY;
                 if (m_BattleBeforeAfter.tmp3.x + mapX < MapLimit[0]) { m_BattleBeforeAfter.tmp3.x = MapLimit[0] - mapX; }
-                if (-m_BattleBeforeAfter.tmp3.y + mapY < MapLimit[1]) { m_BattleBeforeAfter.tmp3.y = MapLimit[1] - mapY; }
+                if (-m_BattleBeforeAfter.tmp3.y + mapY < MapLimit[1]) { m_BattleBeforeAfter.tmp3.y = mapY - MapLimit[1]; }
                 if (m_BattleBeforeAfter.tmp3.x + mapX > MapLimit[2]) { m_BattleBeforeAfter.tmp3.x = MapLimit[2] - mapX; }
-                if (-m_BattleBeforeAfter.tmp3.y + mapY > MapLimit[3]) { m_BattleBeforeAfter.tmp3.y = MapLimit[3] - mapY; }
+                if (-m_BattleBeforeAfter.tmp3.y + mapY > MapLimit[3]) { m_BattleBeforeAfter.tmp3.y = mapY - MapLimit[3]; }
 
                 m_BattleBeforeAfter.Target = m_BattleBeforeAfter.tmp3;
                 m_BattleBeforeAfter.tmp4 = m_BattleBeforeAfter.tmp3 - m_BattleBeforeAfter.Original;
@@ -1939,7 +1939,7 @@ public class BattleSceneMain : MonoBehaviour
                                 {
                                     m_BattleDatas[i].Data[j].Hp = _hp;
                                     hp -= _hp;
-                                    _hp = _hp;
+                                    _hp = 0;
                                 }
                             }
                             m_BattleDatas[i].Data[0].Hp = hp;
