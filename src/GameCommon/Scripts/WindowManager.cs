@@ -39,6 +39,7 @@ public partial class WindowManager : MonoBehaviour
 				setGameObject = found != null ? found.gameObject : null;
 				if(setGameObject == null)
 				{
+					index++;
 					continue;
 				}
 				TextMeshPro tmpro;
