@@ -1023,6 +1023,7 @@ public class TitleMain : MonoBehaviour
 			if (push4Button == 1)
 			{
 				windowManager.CloseSystemMessageWindow();
+				transitionCTRL.DeleteSimpleSpriteAnime();
 				soundCTRL.Audio_PlaySE(StSound.SE_CANCEL_A);
 				if ( gameSystemWork.gameSelect == 1 )
 				{
@@ -1061,6 +1062,7 @@ public class TitleMain : MonoBehaviour
 				if (push4Button == 1)
 				{
 					windowManager.CloseSystemMessageWindow();
+					transitionCTRL.DeleteSimpleSpriteAnime();
 					soundCTRL.Audio_PlaySE(StSound.SE_CANCEL_A);
 					if ( gameSystemWork.gameSelect == 1 )
 					{
