@@ -2574,7 +2574,7 @@ public class UnitCTRL {
 		int ret = 0;
 
 		for ( i = 0 ; i < 16 ; i++ ) {
-			if ( unitWork.magicBufTime[i] == 0 ) {
+			if ( unitWork.magicBufTime[i] <= 0 ) {
 				continue;
 			}
 			ret += 1 << i;
