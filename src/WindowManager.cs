@@ -98,6 +98,9 @@ public partial class WindowManager : MonoBehaviour {
 		}else{
 			tmp = minimapInfomationOBJ.transform.Find("MapInfo/Map/Map").gameObject;
 
+			// 親子関係を設定
+			MiniMapOBJ.transform.SetParent(tmp.transform, false);
+
 			// ミニマップ情報カーソル切替
 			minimapInfomationCTRL.SetActiveObjectParts(0, true);
 			minimapInfomationCTRL.SetActiveObjectParts(1, true);
