@@ -54,7 +54,7 @@ public partial class MapMain : MonoBehaviour {
 			check_posx = 0;
 			if (AIData[n].moveFlag == 2)
 			{
-				check_posx = AIData[check_posx].targetPosX;
+				check_posx = AIData[n].targetPosX;
 			}
 			check_posx = check_posx + parent_unit.GetCommandRange(1);
 			if (check_posx <= 0)	check_posx = 2;
