@@ -1,6 +1,6 @@
 using GameCommon;
 
-// ウィンドウのコード (Assets/Scripts/WindowManager.cs) が読む定数。値は使う所から。
+// ウィンドウのコード (WindowManager*.cs) が読む定数。値は使う所から。
 internal static class StDefines
 {
 	// StData.APP_LOCATION: 0 日本、1 北米、2/3 中国語 (香港) / 台湾 (タイトルメニュー _CH / _KR)
