@@ -1,4 +1,4 @@
-// MelroroDebugDisp.cs が using に書く名前空間。中身は使わない (古い戦闘 / エフェクトのコードがあった)。
+// MelroroDebugDispObjects.cs が using に書く名前空間。中身は使わない (古い戦闘 / エフェクトのコードがあった)。
 namespace BattleUnitInfo {}
 namespace BattleUnitParam {}
 namespace BattleUnitDraw {}
