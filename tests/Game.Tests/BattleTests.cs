@@ -3,7 +3,7 @@ using System.IO;
 using System.Linq;
 using Xunit;
 
-/// Fights on the map (issue 8): attack and magic from the player's start, the battle rules they rest on.
+/// Fights on the map: attack and magic from the player's start, the battle rules they rest on.
 [Collection("engine")]
 public class BattleTests
 {

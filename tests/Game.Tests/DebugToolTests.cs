@@ -3,7 +3,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// Issue 10: the developer tools (jobs.md B3, B5, §2.6), driven through the player's scene with the debug boot option.
+// The developer tools, driven through the player's scene with the debug boot option.
 [Collection("engine")]
 public class DebugToolTests
 {
@@ -21,7 +21,7 @@ public class DebugToolTests
 	public void BootSelector_ShowsVersionLine_Items0And1OpenTheCampaignIntermission_Item3TheTitle()
 	{
 		var r = new GameRun(-1);
-		r.Until(() => r.Game.gameMode == 200 && r.Shows("TextMeshProVer: ver.2019/02/21-0"));	// B5: OnScreenLog's version line
+		r.Until(() => r.Game.gameMode == 200 && r.Shows("TextMeshProVer: ver.2019/02/21-0"));	// OnScreenLog's version line
 		Item(r, 1).Until(() => r.Game.gameMode == 2200);
 		Assert.Equal(2, r.Game.gameSystemWork.gameSelect);
 		r.NoExceptions();
@@ -39,7 +39,7 @@ public class DebugToolTests
 		var r = new GameRun(-1);
 		Item(r, 2).Until(() => r.Game.gameMode == 99991).Wait(20);
 		Assert.True(r.Shows("「戦闘テスト画面トップ」"));
-		r.Press("circle").Wait(3);	// D1: the battle test menu, its units from the unit list (debug_csv/unitPrefab)
+		r.Press("circle").Wait(3);	// the battle test menu, its units from the unit list (debug_csv/unitPrefab)
 		Assert.True(r.Shows("1Pレディン(unit1_2)"));
 		Assert.True(r.Shows("2Pディゴス(unit13_6)"));
 		r.Press("down").Press("right").Press("circle");	// preset 1
@@ -47,11 +47,11 @@ public class DebugToolTests
 		r.Press("up").Press("circle").Until(() => Phase(r) == 5200);	// play the battle
 		r.Until(() => r.Shows("StatusL/NamePlate/TMP_Name: エルウィン"));
 		r.Until(() => Phase(r) == 2000, 1500);
-		r.Press("cross").Press("down").Press("circle").Wait(3);	// D2: graphics viewer
+		r.Press("cross").Press("down").Press("circle").Wait(3);	// graphics viewer
 		Assert.True(r.Shows("「グラフィック確認画面トップ」"));
 		r.Press("circle").Wait(20);
 		Assert.True(r.Shows("stand033(Clone)"));	// StandList row 33
-		r.Press("cross").Wait(3).Press("cross").Press("down").Press("circle").Wait(3);	// D3: sound test
+		r.Press("cross").Wait(3).Press("cross").Press("down").Press("circle").Wait(3);	// sound test
 		Assert.True(r.Shows("「その他テスト画面」"));
 		r.Press("circle").Wait(3).Press("down").Press("right").Wait(3).Press("circle").Wait(5);
 		Assert.True(r.Shows("sound: bgm01"));
@@ -63,13 +63,13 @@ public class DebugToolTests
 	{
 		var r = new GameRun(-1);
 		Item(r, 2).Until(() => r.Game.gameMode == 99991).Wait(20);
-		r.Press("circle").Wait(3).Press("down").Press("down").Press("down").Press("down").Press("down").Press("circle").Wait(5);	// D1 item 5
+		r.Press("circle").Wait(3).Press("down").Press("down").Press("down").Press("down").Press("down").Press("circle").Wait(5);	// the battle test menu's item 5
 		Assert.True(r.Shows("「背景確認」"));
 		Assert.True(r.Shows("カットインするキャラクター　No.100 名 キャラ100"));	// charactorData row 100 (the cut-in picker runs 60-190)
 		r.NoExceptions();
 	}
 
-	// debug selector -> L1 intermission (scenario 2: R3 = I16 scenario select, right x2) -> sortie -> deployment -> the map;
+	// debug selector -> L1 intermission (scenario 2: R3 = the debug scenario select, right x2) -> sortie -> deployment -> the map;
 	// the free cursor starts on Ledin: circle, circle = his move cursor (freeCursolMode 1200)
 	public static GameRun ToMoveCursor(int scenario)
 	{

@@ -3,7 +3,7 @@ using GameCommon;
 using UnityEngine;
 using Xunit;
 
-// Issue 9: the ending (jobs.md §2.5 E1-E4), driven through the player's scene from the debug boot selector.
+// The ending, driven through the player's scene from the debug boot selector.
 [Collection("engine")]
 public class EndingTests
 {

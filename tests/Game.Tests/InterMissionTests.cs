@@ -3,7 +3,7 @@ using System.IO;
 using System.Linq;
 using Xunit;
 
-// The intermission (issue 6): each job driven with keys from the player's start (--boot 1/2, -1 for the debug select).
+// The intermission: each job driven with keys from the player's start (--boot 1/2, -1 for the debug select).
 [Collection("engine")]
 public class InterMissionTests
 {

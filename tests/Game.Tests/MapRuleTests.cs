@@ -1,7 +1,7 @@
 using System.Linq;
 using Xunit;
 
-/// The map's rules (issue 7, round 3): move range on mixed terrain, the AI's target, the win/lose judgement.
+/// The map's rules: move range on mixed terrain, the AI's target, the win/lose judgement.
 [Collection("engine")]
 public class MapRuleTests
 {

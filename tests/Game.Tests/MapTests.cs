@@ -1,7 +1,7 @@
 using System.Linq;
 using Xunit;
 
-/// The map (issue 7), driven through the player's scene from the intermission's sortie.
+/// The map, driven through the player's scene from the intermission's sortie.
 [Collection("engine")]
 public class MapTests
 {
@@ -9,9 +9,9 @@ public class MapTests
 	internal static GameRun ToFreeCursol()
 	{
 		var run = new GameRun(-1).Wait(60).Press("circle").Wait(200).Press("triangle").Wait(10).Press("circle").Wait(30).Press("circle");
-		run.Until(() => run.Shows("TMP_MoneyNum: 5000"), 1500);				// standby menu (M2)
+		run.Until(() => run.Shows("TMP_MoneyNum: 5000"), 1500);				// standby menu
 		run.Wait(10).Press("down").Wait(5).Press("down").Wait(5).Press("circle").Wait(20).Press("up").Wait(5).Press("circle");
-		run.Until(() => run.Shows("TextMeshPro_name: Ledin"), 300);			// the opening talk (M1)
+		run.Until(() => run.Shows("TextMeshPro_name: Ledin"), 300);			// the opening talk
 		for (int i = 0; i < 10 && !run.Shows("TMP_WinText: Defeat all enemies"); i++) run.Wait(20).Press("circle").Wait(20);
 		run.Until(() => run.Shows("TMP_WinText: Defeat all enemies"), 300);	// victory / defeat window (cmd 28)
 		run.Press("circle").Until(() => run.Game.mapMainCTRL.freeCursolMode == 1000, 300);
@@ -101,10 +101,10 @@ public class MapTests
 		UnitCTRL hero = Hero(run);
 		run.Wait(30).Press("circle").Wait(30).Press("circle").Wait(30).Press("up").Wait(20).Press("up").Wait(20).Press("circle").Wait(90);
 		Assert.Equal((14, 23), (hero.GetMapPosX(), hero.GetMapPosY()));
-		run.Press("cross").Wait(60);											// M3: cross puts the unit back, command window again
+		run.Press("cross").Wait(60);											// cross puts the unit back, command window again
 		Assert.Equal((14, 25, 0), (hero.GetMapPosX(), hero.GetMapPosY(), hero.GetMoveState()));
-		run.Press("down").Wait(10).Press("circle").Until(() => run.Shows("TMP_Name: <cspace=0.5em>Ledin"), 60);	// M7 commander info
-		run.Press("cross").Wait(30).Press("down").Wait(10).Press("circle").Wait(60);	// M8 wait
+		run.Press("down").Wait(10).Press("circle").Until(() => run.Shows("TMP_Name: <cspace=0.5em>Ledin"), 60);	// commander info
+		run.Press("cross").Wait(30).Press("down").Wait(10).Press("circle").Wait(60);	// wait
 		Assert.Equal(3, hero.GetMoveState());
 		Assert.Equal(1000, run.Game.mapMainCTRL.freeCursolMode);
 		run.NoExceptions();
@@ -116,24 +116,24 @@ public class MapTests
 		var run = ToFreeCursol().Wait(30);
 		var tm = run.Game.mapMainCTRL.mapViewCTRL.tileMapCTRL;
 		bool Move(int x, int y) => tm.grid[0].GetTile(new UnityEngine.Vector3Int(x, -y, 0)) == tm.tile[0];
-		run.Press("square").Wait(20);											// M9 range display on Ledin (move 5): the skeleton at (14,22) blocks the way up
+		run.Press("square").Wait(20);											// range display on Ledin (move 5): the skeleton at (14,22) blocks the way up
 		Assert.True(Move(13, 21) && Move(14, 23));
 		Assert.False(Move(14, 21) || Move(14, 19));
 		int mini = run.Game.windowManager.GetMiniMapActive();
-		run.Press("L3").Wait(20);												// M14 minimap toggles
+		run.Press("L3").Wait(20);												// minimap toggles
 		Assert.NotEqual(mini, run.Game.windowManager.GetMiniMapActive());
-		run.Press("R3").Wait(30);												// M13 whole-map view and back
+		run.Press("R3").Wait(30);												// whole-map view and back
 		Assert.Equal(12100, run.Game.mapMainCTRL.freeCursolMode);
-		run.Press("R3").Until(() => run.Game.mapMainCTRL.freeCursolMode == 1000, 60).Wait(30).Press("start").Until(() => run.Game.mapMainCTRL.freeCursolMode == 11000, 60);	// M12
+		run.Press("R3").Until(() => run.Game.mapMainCTRL.freeCursolMode == 1000, 60).Wait(30).Press("start").Until(() => run.Game.mapMainCTRL.freeCursolMode == 11000, 60);	// mission window
 		run.Wait(30).Press("cross").Until(() => run.Game.mapMainCTRL.freeCursolMode == 1000, 60).Wait(30).Press("triangle").Wait(30).Press("circle");
-		run.Until(() => run.Game.mapMainCTRL.freeCursolMode == 10100 && run.Shows("TMP_OfficerName: <size=80%><cspace=0.5em>Ledin"), 60);	// M10 unit list
+		run.Until(() => run.Game.mapMainCTRL.freeCursolMode == 10100 && run.Shows("TMP_OfficerName: <size=80%><cspace=0.5em>Ledin"), 60);	// unit list
 		run.Wait(20).Press("cross").Until(() => run.Game.mapMainCTRL.freeCursolMode == 10000, 60).Wait(20).Press("down").Wait(20).Press("circle");
-		run.Until(() => run.Game.mapMainCTRL.freeCursolMode == 10250, 120).Wait(90);	// M10 backlog: the opening talk's 3 lines, the cursor on the newest
+		run.Until(() => run.Game.mapMainCTRL.freeCursolMode == 10250, 120).Wait(90);	// backlog: the opening talk's 3 lines, the cursor on the newest
 		Assert.True(run.Shows("Log0/TMP_Name: Ledin") && run.Shows("Log1/TMP_Name: Chris") && run.Shows("Log2/TMP_Main: Stay close, Chris!") && run.Shows("TMP_PageNum0: 3"), run.Screen);
 		run.Press("up").Wait(10);
 		Assert.True(run.Shows("TMP_PageNum0: 2") && run.Shows("TMP_PageNum1: 3"), run.Screen);
 		run.Press("cross").Until(() => run.Game.mapMainCTRL.freeCursolMode == 10000, 120);
-		run.Wait(90).Press("down").Wait(10).Press("down").Wait(10).Press("circle").Until(() => run.Game.mapMainCTRL.freeCursolMode == 10420, 120).Wait(90);	// M10 config
+		run.Wait(90).Press("down").Wait(10).Press("down").Wait(10).Press("circle").Until(() => run.Game.mapMainCTRL.freeCursolMode == 10420, 120).Wait(90);	// config
 		for (int i = 0; i < 5; i++) run.Press("down").Wait(5);
 		run.Press("right").Wait(5);												// battle scenes: Show -> Skip
 		Assert.Equal(1, StWork.systemSaveData.config_BattleSkip);
@@ -153,7 +153,7 @@ public class MapTests
 			run.Until(() => run.Game.gameSystemWork.gameTurn == turn, 1500);
 			if (turn == 2) run.Until(() => run.Game.gameSystemWork.gamePhase == 0 && run.Game.mapMainCTRL.freeCursolMode == 1000, 1000);
 		}
-		for (int i = 0; i < 6 && !run.Shows("Funds and medicine have arrived"); i++) run.Wait(40).Press("circle");	// money, item windows (M1)
+		for (int i = 0; i < 6 && !run.Shows("Funds and medicine have arrived"); i++) run.Wait(40).Press("circle");	// money, item windows
 		Assert.Equal(5500, Money(run));
 		Assert.Equal(stock + 1, run.Game.unitManager.GetItemStock(0));
 		Assert.Equal(1, StWork.GetScenarioFlag(5));

@@ -3,8 +3,8 @@ using System.IO;
 using System.Linq;
 using Xunit;
 
-// Saves across the map, the title and the intermission (issues 5, 6, 7): the map's quick save (M10) is the continue slot
-// that the title's Continue (T8) and the intermission's quick load (I14) resume; the mission window's suspend (M12).
+// Saves across the map, the title and the intermission: the map's quick save is the continue slot
+// that the title's Continue and the intermission's quick load resume; the mission window's suspend.
 [Collection("engine")]
 public class SaveTests
 {

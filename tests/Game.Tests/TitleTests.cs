@@ -5,7 +5,7 @@ using GameCommon;
 using UnityEngine;
 using Xunit;
 
-// Issues 4 and 5: the start and the title's jobs, driven by keys through the player's scene.
+// The start and the title's jobs, driven by keys through the player's scene.
 [Collection("engine")]
 public class TitleTests
 {
@@ -183,7 +183,7 @@ public class TitleTests
 		r.NoExceptions();
 	}
 
-	// the intermission's slot save (I12, InterMission 41100-41300): header into the system save, then the game save
+	// the intermission's slot save (InterMission 41100-41300): header into the system save, then the game save
 	static void SaveToSlot(GameRun r, int slot)
 	{
 		var sys = GameObject.Find("_SystemCTRL").GetComponent<_SystemCTRL>();
