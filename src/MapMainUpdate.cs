@@ -37,7 +37,7 @@ public partial class MapMain : MonoBehaviour
 		else if (gameMapMode < 1000)
 		{
 			gameMapModePhase = 0;
-			transitionCTRL.SetTransitionAnime(0, 0);
+			transitionCTRL.SetTransitionAnime(0, StTransition.FADE_IN);
 			gameMapMode = 1000;
 		}
 		else if (gameSystemWork.scriptScene >= 1000)
