@@ -384,18 +384,7 @@ public class BackUpDataFunction : MonoBehaviour
                 System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bf =
                     new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
 
-                //現在のインスタンスをシリアル化してシリアル化した値を戻す
-                bf.Serialize(ms, MySystemBackupData);
-
-                //ストリームの位置を初期化する
-                ms.Position = 0;
-
-                //バイト配列にストリームの値をコピー
-                byte[] src = ms.GetBuffer();
-                int size = src.Length;
-
-                int datasize1 = size + 16;    //パディングサイズ
-                byte[] write_buf1 = new byte[datasize1];
+                byte[] write_buf1;
 
                 //ファイルを開く
                 using (FileStream fs = new FileStream(_Name, FileMode.Open, FileAccess.Read))
@@ -406,7 +395,6 @@ public class BackUpDataFunction : MonoBehaviour
                 }
 
                 byte[] plain0 = Rfc_DeAESlize(write_buf1);
-                ms.SetLength(0);
                 ms.Write(plain0, 0, plain0.Length);
                 ms.Position = 0;
 
@@ -438,18 +426,7 @@ public class BackUpDataFunction : MonoBehaviour
                 System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bf =
                     new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
 
-                //現在のインスタンスをシリアル化してシリアル化した値を戻す
-                bf.Serialize(ms, MyGameBackupData);
-
-                //ストリームの位置を初期化する
-                ms.Position = 0;
-
-                //バイト配列にストリームの値をコピー
-                byte[] src = ms.GetBuffer();
-                int size = src.Length;
-
-                int datasize1 = size + 16;    //パディングサイズ
-                byte[] write_buf1 = new byte[datasize1];
+                byte[] write_buf1;
 
                 //ファイルを開く
                 using (FileStream fs = new FileStream(_Name, FileMode.Open, FileAccess.Read))
@@ -460,7 +437,6 @@ public class BackUpDataFunction : MonoBehaviour
                 }
 
                 byte[] plain0 = Rfc_DeAESlize(write_buf1);
-                ms.SetLength(0);
                 ms.Write(plain0, 0, plain0.Length);
                 ms.Position = 0;
 
@@ -553,18 +529,7 @@ public class BackUpDataFunction : MonoBehaviour
             System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bf =
                 new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
 
-            //現在のインスタンスをシリアル化してシリアル化した値を戻す
-            bf.Serialize(ms, MySystemBackupData);
-
-            //ストリームの位置を初期化する
-            ms.Position = 0;
-
-            //バイト配列にストリームの値をコピー
-            byte[] src = ms.GetBuffer();
-            int size = src.Length;
-
-            int datasize1 = size + 16;    //パディングサイズ
-            byte[] write_buf1 = new byte[datasize1];
+            byte[] write_buf1;
 
             //ファイルを開く
             using (FileStream fs = new FileStream(_Name, FileMode.Open, FileAccess.Read))
@@ -575,7 +540,6 @@ public class BackUpDataFunction : MonoBehaviour
             }
 
             byte[] plain0 = Rfc_DeAESlize(write_buf1);
-            ms.SetLength(0);
             ms.Write(plain0, 0, plain0.Length);
             ms.Position = 0;
 
@@ -593,18 +557,7 @@ public class BackUpDataFunction : MonoBehaviour
             System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bf =
                 new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
 
-            //現在のインスタンスをシリアル化してシリアル化した値を戻す
-            bf.Serialize(ms, MyGameBackupData);
-
-            //ストリームの位置を初期化する
-            ms.Position = 0;
-
-            //バイト配列にストリームの値をコピー
-            byte[] src = ms.GetBuffer();
-            int size = src.Length;
-
-            int datasize1 = size + 16;    //パディングサイズ
-            byte[] write_buf1 = new byte[datasize1];
+            byte[] write_buf1;
 
             //ファイルを開く
             using (FileStream fs = new FileStream(_Name, FileMode.Open, FileAccess.Read))
@@ -615,7 +568,6 @@ public class BackUpDataFunction : MonoBehaviour
             }
 
             byte[] plain0 = Rfc_DeAESlize(write_buf1);
-            ms.SetLength(0);
             ms.Write(plain0, 0, plain0.Length);
             ms.Position = 0;
 
