@@ -383,6 +383,7 @@ public class BackUpDataFunction : MonoBehaviour
             {
                 System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bf =
                     new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                bf.Binder = new BackupDataBinder();
 
                 byte[] write_buf1;
 
@@ -425,6 +426,7 @@ public class BackUpDataFunction : MonoBehaviour
             {
                 System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bf =
                     new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                bf.Binder = new BackupDataBinder();
 
                 byte[] write_buf1;
 
@@ -528,6 +530,7 @@ public class BackUpDataFunction : MonoBehaviour
         {
             System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bf =
                 new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+            bf.Binder = new BackupDataBinder();
 
             byte[] write_buf1;
 
@@ -556,6 +559,7 @@ public class BackUpDataFunction : MonoBehaviour
         {
             System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bf =
                 new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+            bf.Binder = new BackupDataBinder();
 
             byte[] write_buf1;
 
@@ -575,6 +579,22 @@ public class BackUpDataFunction : MonoBehaviour
             MyGameBackupData = (GameCommon.GameBackupData)bf.Deserialize(ms);
         }
         return;
+    }
+
+    /// ファイルから読むのはバックアップデータの型だけ
+    private class BackupDataBinder : System.Runtime.Serialization.SerializationBinder
+    {
+        private static readonly Type[] types = { typeof(GameCommon.SystemBackupData), typeof(GameCommon.GameBackupHeadder),
+            typeof(GameCommon.GameBackupData), typeof(GameCommon.GameSystemWork), typeof(GameCommon.UnitWork) };
+
+        public override Type BindToType(string assemblyName, string typeName)
+        {
+            foreach (Type type in types)
+            {
+                if (type.FullName == typeName) return type;
+            }
+            throw new System.Runtime.Serialization.SerializationException("not backup data: " + typeName);
+        }
     }
 
 

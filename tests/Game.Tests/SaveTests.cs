@@ -1,10 +1,14 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
 using Xunit;
 
 // Saves across the map, the title and the intermission: the map's quick save is the continue slot
-// that the title's Continue and the intermission's quick load resume; the mission window's suspend.
+// that the title's Continue and the intermission's quick load resume; the mission window's suspend; a save file
+// holding other types than the backup data's.
 [Collection("engine")]
 public class SaveTests
 {
@@ -111,6 +115,32 @@ public class SaveTests
 		Assert.Equal(1000, Map(r).freeCursolMode);
 		Keys(r, "start", "down", "circle", "down", "circle").Until(() => r.Game.gameMode == 2200 && r.Game.interMissionMainCTRL.gameMapMode == 1000, 600);
 		Assert.Equal(1, r.Game.gameSystemWork.scenarioNumber);
+		r.NoExceptions();
+	}
+
+	// a type that notes when a file builds it
+	[Serializable]
+	public class NotBackupData
+	{
+		public static bool built;
+		[OnDeserialized] void Built(StreamingContext context) { built = true; }
+	}
+
+	[Fact]
+	public void ASystemSaveHoldingOtherThanBackupData_IsNotBuilt_TheGameStartsAsOnAFirstRun()
+	{
+		string dir = Path.Combine(Path.GetTempPath(), "lgr-tests", Guid.NewGuid().ToString("N"));
+		string folder = Directory.CreateDirectory(Path.Combine(dir, "Saved Games", "Langrisser I & II")).FullName;
+		var ms = new MemoryStream();
+		new BinaryFormatter().Serialize(ms, new NotBackupData());
+		var backup = new BackUpDataFunction();
+		MethodInfo Private(string name) => typeof(BackUpDataFunction).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance);
+		Private("Rfc_Initialization").Invoke(backup, null);	// the save files' cipher
+		File.WriteAllBytes(Path.Combine(folder, "LRSYSTEM.bin"), (byte[])Private("Rfc_AESlize").Invoke(backup, new object[] { ms.ToArray() }));
+		NotBackupData.built = false;
+		var r = AtTitleMode(new GameRun(0, dir), 110);
+		Assert.False(NotBackupData.built);
+		Assert.True(r.Shows("Language Select"));
 		r.NoExceptions();
 	}
 }
